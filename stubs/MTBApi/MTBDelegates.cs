@@ -1,0 +1,78 @@
+// Stand-in for the microscope server's client API (namespace ZENLELIO.MTB.Api): the delegates of
+// its events. The real server and its API assembly control a device and cannot be had here.
+using System.Collections;
+
+namespace ZENLELIO.MTB.Api
+{
+	public delegate void MTBConnectionPossibleHandler();
+	public delegate void MTBConfigMismatchHandler(string[] componentIDs);
+	public delegate void MTBRootConfigChangedHandler(string[] componentIDs);
+	public delegate void MTBBaseErrorHandler(int code, string message);
+	public delegate void MTBBaseLockingChangedHandler(bool started);
+	public delegate void MTBBaseMonitoringChangedHandler(bool started, string clientID);
+	public delegate void MTBBaseBusyChangedHandler(bool busy);
+	public delegate void MTBContinualPositionChangedHandler(Hashtable positions);
+	public delegate void MTBContinualTargetPositionChangedHandler(Hashtable positions);
+	public delegate void MTBContinualPositionSettledHandler(Hashtable positions);
+	public delegate void MTBContinualHWLimitReachedHandler(bool state, MTBLimits limit);
+	public delegate void MTBMoveSpeedSettledHandler();
+	public delegate void MTBAxisLoadWorkChangedHandler(MTBLoadWorkPosition position);
+	public delegate void MTBAxisMeasurementOriginChangedHandler(Hashtable origins);
+	public delegate void MTBAxisMeasurementPositionChangedHandler(Hashtable positions);
+	public delegate void MTBAxisSWLimitChangedHandler(bool upper, Hashtable limits);
+	public delegate void MTBAxisSWLimitReachedHandler(bool state, MTBLimits limit);
+	public delegate void MTBAxisSWLimitEnabledHandler(bool upper, bool enable);
+	public delegate void MTBAxisCalibrationChangedHandler(MTBCalibrationModes mode);
+	public delegate void MTBClosedLoopChangedHandler(MTBOnOff onOff);
+	public delegate void MTBContinualSpeedChangedHandler(Hashtable speeds);
+	public delegate void MTBContinualSpeedStartSpeedChangedHandler(Hashtable speeds);
+	public delegate void MTBContinualSpeedAccelerationChangedHandler(Hashtable accelerations);
+	public delegate void MTBAxisTriggerModeChangedHandler(MTBAxisTriggerMode triggerMode);
+	public delegate void MTBStagePositionSettledHandler(Hashtable xPositions, Hashtable yPositions);
+	public delegate void MTBChangerPositionChangedHandler(short position);
+	public delegate void MTBChangerTargetPositionChangedHandler(short position);
+	public delegate void MTBChangerPositionSettledHandler(short position);
+	public delegate void MTBChangerElementConfigurationChangedHandler();
+	public delegate void MTBChangerElementConfigurationFinishedHandler();
+	public delegate void MTBObjectiveChangerOilStopChangedHandler(bool state);
+	public delegate void MTBLamp3200KChangedHandler(MTBOnOff value);
+	public delegate void MTBLampOnOffChangedHandler(MTBOnOff value);
+	public delegate void MTBLampRemoteChangedHandler(MTBOnOff value);
+	public delegate void MTBLampActiveChangedHandler(bool active);
+	public delegate void MTBFluorescenceLEDTriggerChannelChangedHandler(byte triggerChannel);
+	public delegate void MTBFluorescenceLEDPulseDurationChangedHandler(uint duration);
+	public delegate void MTBFluorescenceLEDControlOperationModeChangedHandler(MTBFluorescenceLEDOperationMode operationMode, MTBFluorescenceLEDTriggerMode triggerMode);
+	public delegate void MTBFluorescenceLEDControlTriggerBufferEntryChangedHandler(byte entryNumber, Hashtable brightness, uint[] duration);
+	public delegate void MTBFluorescenceLEDControlInvertTriggerSignalChangedHandler(byte[] triggerIn, byte[] triggerOut);
+	public delegate void MTBFluorescenceLampLevelChangedHandler(int level);
+	public delegate void MTBFluorescenceLampLevelPositionChangedHandler(Hashtable positions, int level);
+	public delegate void MTBFluorescenceLampWarmingUpChangedHandler(bool isWarmingUp);
+	public delegate void MTBCSUDiskRotationOnOffChangedHandler(MTBOnOff onOff);
+	public delegate void MTBIncubationSensorAvailableChangedHandler(bool available);
+	public delegate void MTBIncubationChannelOnOffChangedHandler(MTBOnOff value);
+	public delegate void MTBIncubationChannelNameChangedHandler(string name);
+	public delegate void MTBIncubationCO2SaturationChangedHandler(MTBSaturationType saturationType);
+	public delegate void MTBIncubationCirculatorStatusChangedHandler(string status);
+	public delegate void MTBIncubationCirculatorErrorChangedHandler(string error);
+	public delegate void MTBParfocalCorrectionChangedHandler(MTBOnOff onOff);
+	public delegate void MTBLightManagerModeChangedHandler(MTBLightManagerModes mode);
+	public delegate void MTBLightManagerTemporaryOnOffChangedHandler(MTBOnOff onOff);
+	public delegate void MTBDazzleProtectionOnOffChangedHandler(MTBOnOff onOff);
+	public delegate void MTBContrastManagerModeChangedHandler(MTBContrastManagerModes mode);
+	public delegate void MTBContrastManagerContrastMethodsChangedHandler(MTBContrastManagerContrastMethods methods);
+	public delegate void MTBContrastManagerContrastMethodChangedHandler(MTBContrastManagerContrastMethods method);
+	public delegate void MTBCondenserFocusingOnOffChangedHandler(MTBOnOff onOff);
+	public delegate void MTBCurrentFeedOnOffChangedHandler(MTBOnOff onOff);
+	public delegate void MTBKeyFunctionsExecuteHandler(int keyIndex);
+	public delegate void MTBKeyFunctionsLabelChangedHandler(int keyIndex, string label);
+	public delegate void MTBApoTomeOperationStateChangedHandler(MTBApoTomeOperationState state);
+	public delegate void MTBApoTomeGridChangedHandler(double grid);
+	public delegate void MTBApoTomeServoTriggerPositionListChangedHandler();
+	public delegate void MTBApoTomeServoTriggerPositionListPointerChangedHandler(int pointer);
+	public delegate void MTBApoTomePhaseWobbleChangedHandler(int speed, double minPosition, double maxPosition);
+	public delegate void MTBCoupledZoomCouplingChangedHandler(MTBOnOff onOff);
+	public delegate void MTBPortTotalMagnificationChangedHandler(double magnification);
+	public delegate void MTBCameraAdapterCameraIDChangedHandler(string cameraID);
+	public delegate void MTBPortTotalFieldOfViewChangedHandler(double fieldOfView);
+	public delegate void MTBPortDepthOfFieldChangedHandler(double depthOfField);
+}
