@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Timers;
 
-using ZEISS.MTB.Api;
+using ZENLELIO.MTB.Api;
 
 namespace MTBTest
 {
@@ -1598,10 +1598,10 @@ namespace MTBTest
             // Get supported features
             switch(m_Axis.Motorization)
             {
-                case MTBMotorization.MTBM_PASSIVE:
+                case MTBMotorization.MTBMotorizationManual:
                     buttonGetPosition.Enabled = true;
                     break;
-                case MTBMotorization.MTBM_MOTORIZED:
+                case MTBMotorization.MTBMotorizationMotorized:
                     buttonGetPosition.Enabled = true;
                     buttonSetPosition.Enabled = true;
                     textBoxDesiredPos.Enabled = true;
@@ -2032,7 +2032,7 @@ namespace MTBTest
         private void buttonSetPosition_Click(object sender, System.EventArgs e)
         {
             // additional button disabled sonsitivity -> monitor has no effect on an axis
-            if(m_Axis.Motorization == MTBMotorization.MTBM_PASSIVE)
+            if(m_Axis.Motorization == MTBMotorization.MTBMotorizationManual)
                 return;                    // only motorized axes supports this
 
             // Set Wait cusor to indicate action is in progress
@@ -2040,11 +2040,11 @@ namespace MTBTest
 
             // Async is the default and sync replaces it. Relative is ORed onto either one, so a
             // move can be, for example, sync and relative together.
-            MTBCmdSetModes cmdMode = MTBCmdSetModes.MTBCS_ASYNC;
+            MTBCmdSetModes cmdMode = MTBCmdSetModes.MTBCmdSetMode_None;
             if (m_CmdSetModeControl.SyncChecked)
-                cmdMode = MTBCmdSetModes.MTBCS_SYNC;
+                cmdMode = MTBCmdSetModes.MTBCmdSetMode_Sync;
             if(m_CmdSetModeControl.RelativeChecked)
-                cmdMode |= MTBCmdSetModes.MTBCS_RELATIVE;
+                cmdMode |= MTBCmdSetModes.MTBCmdSetMode_Relative;
 
             try
             {
@@ -2151,16 +2151,16 @@ namespace MTBTest
                 if (m_CmdSetModeControl.LockedChecked)
                 {
                     if (m_CmdSetModeControl.SyncChecked)
-                        m_Axis.Calibrate(m_Parent.ID, mode, MTBCmdSetModes.MTBCS_SYNC);
+                        m_Axis.Calibrate(m_Parent.ID, mode, MTBCmdSetModes.MTBCmdSetMode_Sync);
                     else
-                        m_Axis.Calibrate(m_Parent.ID, mode, MTBCmdSetModes.MTBCS_ASYNC);
+                        m_Axis.Calibrate(m_Parent.ID, mode, MTBCmdSetModes.MTBCmdSetMode_None);
                 }
                 else
                 {
                     if (m_CmdSetModeControl.SyncChecked)
-                        m_Axis.Calibrate(mode, MTBCmdSetModes.MTBCS_SYNC);
+                        m_Axis.Calibrate(mode, MTBCmdSetModes.MTBCmdSetMode_Sync);
                     else
-                        m_Axis.Calibrate(mode, MTBCmdSetModes.MTBCS_ASYNC);
+                        m_Axis.Calibrate(mode, MTBCmdSetModes.MTBCmdSetMode_None);
                 }
             }
             catch (Exception exc)
@@ -2179,16 +2179,16 @@ namespace MTBTest
                 if (m_CmdSetModeControl.LockedChecked)
                 {
                     if (m_CmdSetModeControl.SyncChecked)
-                        m_Axis.SetLoadWork(m_Parent.ID, MTBLoadWorkPosition.MTBLW_LOAD, MTBCmdSetModes.MTBCS_SYNC);
+                        m_Axis.SetLoadWork(m_Parent.ID, MTBLoadWorkPosition.MTBLW_LOAD, MTBCmdSetModes.MTBCmdSetMode_Sync);
                     else
-                        m_Axis.SetLoadWork(m_Parent.ID, MTBLoadWorkPosition.MTBLW_LOAD, MTBCmdSetModes.MTBCS_ASYNC);
+                        m_Axis.SetLoadWork(m_Parent.ID, MTBLoadWorkPosition.MTBLW_LOAD, MTBCmdSetModes.MTBCmdSetMode_None);
                 }
                 else
                 {
                     if (m_CmdSetModeControl.SyncChecked)
-                        m_Axis.SetLoadWork(MTBLoadWorkPosition.MTBLW_LOAD, MTBCmdSetModes.MTBCS_SYNC);
+                        m_Axis.SetLoadWork(MTBLoadWorkPosition.MTBLW_LOAD, MTBCmdSetModes.MTBCmdSetMode_Sync);
                     else
-                        m_Axis.SetLoadWork(MTBLoadWorkPosition.MTBLW_LOAD, MTBCmdSetModes.MTBCS_ASYNC);
+                        m_Axis.SetLoadWork(MTBLoadWorkPosition.MTBLW_LOAD, MTBCmdSetModes.MTBCmdSetMode_None);
                 }
             }
             catch (Exception exc)
@@ -2208,16 +2208,16 @@ namespace MTBTest
                 if (m_CmdSetModeControl.LockedChecked)
                 {
                     if (m_CmdSetModeControl.SyncChecked)
-                        m_Axis.SetLoadWork(m_Parent.ID, MTBLoadWorkPosition.MTBLW_WORK, MTBCmdSetModes.MTBCS_SYNC);
+                        m_Axis.SetLoadWork(m_Parent.ID, MTBLoadWorkPosition.MTBLW_WORK, MTBCmdSetModes.MTBCmdSetMode_Sync);
                     else
-                        m_Axis.SetLoadWork(m_Parent.ID, MTBLoadWorkPosition.MTBLW_WORK, MTBCmdSetModes.MTBCS_ASYNC);
+                        m_Axis.SetLoadWork(m_Parent.ID, MTBLoadWorkPosition.MTBLW_WORK, MTBCmdSetModes.MTBCmdSetMode_None);
                 }
                 else
                 {
                     if (m_CmdSetModeControl.SyncChecked)
-                        m_Axis.SetLoadWork(MTBLoadWorkPosition.MTBLW_WORK, MTBCmdSetModes.MTBCS_SYNC);
+                        m_Axis.SetLoadWork(MTBLoadWorkPosition.MTBLW_WORK, MTBCmdSetModes.MTBCmdSetMode_Sync);
                     else
-                        m_Axis.SetLoadWork(MTBLoadWorkPosition.MTBLW_WORK, MTBCmdSetModes.MTBCS_ASYNC);
+                        m_Axis.SetLoadWork(MTBLoadWorkPosition.MTBLW_WORK, MTBCmdSetModes.MTBCmdSetMode_None);
                 }
             }
             catch (Exception exc)
@@ -2512,7 +2512,7 @@ namespace MTBTest
                     // Sync mode makes each move finish before the short pause and the next target.
                     // The locked overload is always used here.
                     m_Axis.SetPosition(m_Parent.ID, min + rand.NextDouble() * (max-min), unit,
-                        MTBCmdSetModes.MTBCS_SYNC);
+                        MTBCmdSetModes.MTBCmdSetMode_Sync);
                     System.Threading.Thread.Sleep(10);
                 }
             }
@@ -2672,16 +2672,16 @@ namespace MTBTest
                 if (m_CmdSetModeControl.LockedChecked)
                 {
                     if (m_CmdSetModeControl.SyncChecked)
-                        m_Trigger.SetTriggerMode(m_Parent.ID, mode, MTBCmdSetModes.MTBCS_SYNC);
+                        m_Trigger.SetTriggerMode(m_Parent.ID, mode, MTBCmdSetModes.MTBCmdSetMode_Sync);
                     else
-                        m_Trigger.SetTriggerMode(m_Parent.ID, mode, MTBCmdSetModes.MTBCS_ASYNC);
+                        m_Trigger.SetTriggerMode(m_Parent.ID, mode, MTBCmdSetModes.MTBCmdSetMode_None);
                 }
                 else
                 {
                     if (m_CmdSetModeControl.SyncChecked)
-                        m_Trigger.SetTriggerMode(mode, MTBCmdSetModes.MTBCS_SYNC);
+                        m_Trigger.SetTriggerMode(mode, MTBCmdSetModes.MTBCmdSetMode_Sync);
                     else
-                        m_Trigger.SetTriggerMode(mode, MTBCmdSetModes.MTBCS_ASYNC);
+                        m_Trigger.SetTriggerMode(mode, MTBCmdSetModes.MTBCmdSetMode_None);
                 }
             }
             catch (Exception exc)

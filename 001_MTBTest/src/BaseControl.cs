@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
 
-using ZEISS.MTB.Api;
+using ZENLELIO.MTB.Api;
 
 namespace MTBTest
 {
@@ -227,7 +227,7 @@ namespace MTBTest
 			// Every "MTB" in the ID is removed, not only a prefix.
 			m_ComponentID = comp.ID.Replace("MTB", "");
 			m_CaptionPicture.Image = captionImage;
-			m_StressControl.StressEnabled = (comp.Motorization == MTBMotorization.Motorized);
+			m_StressControl.StressEnabled = (comp.Motorization == MTBMotorization.MTBMotorizationMotorized);
 		}
 		
 		#endregion

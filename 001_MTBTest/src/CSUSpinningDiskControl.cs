@@ -4,7 +4,7 @@ using System.Collections;
 using System.Timers;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ZEISS.MTB.Api;
+using ZENLELIO.MTB.Api;
 
 namespace MTBTest
 {
@@ -363,15 +363,15 @@ namespace MTBTest
 			Text = m_CSUSpinningDisk.Name;
 			switch (m_CSUSpinningDisk.Motorization)
 			{
-				case MTBMotorization.Absolute:
+				case MTBMotorization.Actors:
 					buttonSetRotationSpeed.Enabled = true;
 					textBoxDesiredRotationSpeed.Enabled = true;
 					floatTrackBar.Enabled = true;
 					break;
-				case MTBMotorization.Relative:
+				case MTBMotorization.MTBMotorizationManual:
 					buttonGetRotationSpeed.Enabled = true;
 					break;
-				case MTBMotorization.Continuous:
+				case MTBMotorization.MTBMotorizationMotorized:
 					buttonSetRotationSpeed.Enabled = true;
 					textBoxDesiredRotationSpeed.Enabled = true;
 					floatTrackBar.Enabled = true;
@@ -394,12 +394,12 @@ namespace MTBTest
 			m_MonitorLockControl.SetComponent(m_CSUSpinningDisk, m_Parent.ID, false, m_CSUSpinningDisk.Motorization);
 			MTBOnOff onOff = m_CSUSpinningDisk.GetDiskRotationOnOff();
 			statusBar.Panels[(int)StatusBarEnum.OnOffStatus].Text = 
-				(onOff == MTBOnOff.On)?"Disc rotating":"Disc stopped";
-			if(m_CSUSpinningDisk.Motorization == MTBMotorization.Continuous)
+				(onOff == MTBOnOff.MTBOnOffOn)?"Disc rotating":"Disc stopped";
+			if(m_CSUSpinningDisk.Motorization == MTBMotorization.MTBMotorizationMotorized)
 			{
 				// Stop rotation is only meaningful while the disk turns;
 				// OnMTBDiskRotationOnOffChangedEvent keeps this in step later.
-				buttonStopRotation.Enabled = (onOff == MTBOnOff.On);
+				buttonStopRotation.Enabled = (onOff == MTBOnOff.MTBOnOffOn);
 			}
 			// The client ID is assigned before Advise, and handlers are attached after it.
 			m_ContinualEvents.ClientID = m_Parent.ID;
@@ -420,22 +420,22 @@ namespace MTBTest
 
 		private void SetRotationSpeed(double position, bool allowRelative)
 		{
-			// A Relative unit only supports reading the speed, so no command is sent.
-			if(m_CSUSpinningDisk.Motorization == MTBMotorization.Relative)
+			// A manual unit only supports reading the speed, so no command is sent.
+			if(m_CSUSpinningDisk.Motorization == MTBMotorization.MTBMotorizationManual)
 			{
 				return;
 			}
 			Cursor.Current = Cursors.WaitCursor;
-			MTBCmdSetModes cmdSetModes = MTBCmdSetModes.CmdSetModeNone;
+			MTBCmdSetModes cmdSetModes = MTBCmdSetModes.MTBCmdSetMode_None;
 			if(m_CmdSetModeControl.SyncChecked)
 			{
-				cmdSetModes = MTBCmdSetModes.CmdSetModeSync;
+				cmdSetModes = MTBCmdSetModes.MTBCmdSetMode_Sync;
 			}
 			// The track bar always supplies an absolute value, so callers pass false there; only
 			// the typed value may be sent as a relative step.
 			if(allowRelative && m_CmdSetModeControl.RelativeChecked)
 			{
-				cmdSetModes |= MTBCmdSetModes.CmdSetModeRelative;
+				cmdSetModes |= MTBCmdSetModes.MTBCmdSetMode_Relative;
 			}
 			try
 			{
@@ -509,8 +509,8 @@ namespace MTBTest
 		{
 			MonitorEvent("DiskRotationOnOffChanged", onOff);
 			statusBar.Panels[(int)StatusBarEnum.OnOffStatus].Text = 
-				(onOff == MTBOnOff.On)?"Disc rotating":"Disc stopped";
-			buttonStopRotation.Enabled = (onOff == MTBOnOff.On);
+				(onOff == MTBOnOff.MTBOnOffOn)?"Disc rotating":"Disc stopped";
+			buttonStopRotation.Enabled = (onOff == MTBOnOff.MTBOnOffOn);
 		}
 
 		private void OnSettledTimer(object source, ElapsedEventArgs e)
@@ -561,10 +561,10 @@ namespace MTBTest
 
 		private void buttonAdjust_Click(object sender, EventArgs e)
 		{
-			MTBCmdSetModes cmdSetModes = MTBCmdSetModes.CmdSetModeNone;
+			MTBCmdSetModes cmdSetModes = MTBCmdSetModes.MTBCmdSetMode_None;
 			if(m_CmdSetModeControl.SyncChecked)
 			{
-				cmdSetModes = MTBCmdSetModes.CmdSetModeSync;
+				cmdSetModes = MTBCmdSetModes.MTBCmdSetMode_Sync;
 			}
 			try
 			{
@@ -583,10 +583,10 @@ namespace MTBTest
 
 		private void buttonStopRotation_Click(object sender, EventArgs e)
 		{
-			MTBCmdSetModes cmdSetModes = MTBCmdSetModes.CmdSetModeNone;
+			MTBCmdSetModes cmdSetModes = MTBCmdSetModes.MTBCmdSetMode_None;
 			if(m_CmdSetModeControl.SyncChecked)
 			{
-				cmdSetModes = MTBCmdSetModes.CmdSetModeSync;
+				cmdSetModes = MTBCmdSetModes.MTBCmdSetMode_Sync;
 			}
 			try
 			{
@@ -619,7 +619,7 @@ namespace MTBTest
 					// Uniform in [min, max); for example min 1500 and max 5000 with NextDouble 0.5
 					// give 3250.
 					double position = min + random.NextDouble() * (max - min);
-					m_CSUSpinningDisk.SetPosition(m_Parent.ID, position, unit, MTBCmdSetModes.CmdSetModeSync);
+					m_CSUSpinningDisk.SetPosition(m_Parent.ID, position, unit, MTBCmdSetModes.MTBCmdSetMode_Sync);
 					System.Threading.Thread.Sleep(10);
 				}
 			}

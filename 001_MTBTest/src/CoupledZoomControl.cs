@@ -142,9 +142,9 @@ namespace MTBTest {
 
 			this.Text = (m_CoupledZoom as IMTBIdent).Name;
 
-            m_MonitorLockControl.SetComponent(m_CoupledZoom, m_Parent.ID, false, MTBMotorization.eMTBMotorizationAll);
+            m_MonitorLockControl.SetComponent(m_CoupledZoom, m_Parent.ID, false, MTBMotorization.MTBMotorizationAny);
 
-            checkBoxCoupled.Checked = (m_CoupledZoom.GetZoomCoupling() == MTBOnOff.eMTBOn);
+            checkBoxCoupled.Checked = (m_CoupledZoom.GetZoomCoupling() == MTBOnOff.MTBOnOffOn);
 
              servoControlObservationZoom.MTBParent = m_Parent;
              servoControlObservationZoom.SetMTBComponent(m_CoupledZoom.ObservationZoom, null);
@@ -164,25 +164,25 @@ namespace MTBTest {
 			MonitorEvent("CouplingChanged", new object[1]{onOff});
 			// Setting Checked from code raises no Click, so this does not send the coupling back
 			// to the device.
-			checkBoxCoupled.Checked = (onOff == MTBOnOff.eMTBOn);
+			checkBoxCoupled.Checked = (onOff == MTBOnOff.MTBOnOffOn);
 		}
 
         private void checkBoxCoupled_Click(object sender, System.EventArgs e) {
 			Cursor.Current = Cursors.WaitCursor;
-			MTBCmdSetModes setModes = MTBCmdSetModes.eMTBSetNormal;
+			MTBCmdSetModes setModes = MTBCmdSetModes.MTBCmdSetMode_None;
 			if (m_CmdSetModeControl.SyncChecked)
-				setModes = MTBCmdSetModes.eMTBSetSync;
+				setModes = MTBCmdSetModes.MTBCmdSetMode_Sync;
 			try {
 				// Click fires after the check box has already toggled, so this negation is the
 				// state before the click; it is put back when the device rejects the change.
 				bool onOff = !checkBoxCoupled.Checked;
 				// With the locked option checked, the request also carries this client's ID.
 				if (m_CmdSetModeControl.LockedChecked) {
-					if (!m_CoupledZoom.SetZoomCoupling(m_Parent.ID, checkBoxCoupled.Checked ? MTBOnOff.eMTBOn : MTBOnOff.eMTBOff, setModes))
+					if (!m_CoupledZoom.SetZoomCoupling(m_Parent.ID, checkBoxCoupled.Checked ? MTBOnOff.MTBOnOffOn : MTBOnOff.MTBOnOffOff, setModes))
 						checkBoxCoupled.Checked = onOff;
 				}
 				else {
-					if (!m_CoupledZoom.SetZoomCoupling(checkBoxCoupled.Checked ? MTBOnOff.eMTBOn : MTBOnOff.eMTBOff, setModes))
+					if (!m_CoupledZoom.SetZoomCoupling(checkBoxCoupled.Checked ? MTBOnOff.MTBOnOffOn : MTBOnOff.MTBOnOffOff, setModes))
 						checkBoxCoupled.Checked = onOff;
 				}
 			}

@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ZEISS.MTB.Api;
+using ZENLELIO.MTB.Api;
 
 namespace MTBTest
 {

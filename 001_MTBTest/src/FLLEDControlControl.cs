@@ -1009,9 +1009,9 @@ namespace MTBTest
         // With Locked set, the parent ID is passed as the client. Sync selects a synchronous
         // command; otherwise no monitoring.
         if (m_CmdSetModeControl.LockedChecked)
-          m_FLLEDCtrl.SetOperationMode(m_Parent.ID, req, m_CurrentTrigMode, (m_CmdSetModeControl.SyncChecked ? MTBCmdSetModes.mtbCSModeSyncCmd : MTBCmdSetModes.mtbCSModeNoMonitor));
+          m_FLLEDCtrl.SetOperationMode(m_Parent.ID, req, m_CurrentTrigMode, (m_CmdSetModeControl.SyncChecked ? MTBCmdSetModes.MTBCmdSetMode_Sync : MTBCmdSetModes.MTBCmdSetMode_None));
         else
-          m_FLLEDCtrl.SetOperationMode(req, m_CurrentTrigMode, (m_CmdSetModeControl.SyncChecked ? MTBCmdSetModes.mtbCSModeSyncCmd : MTBCmdSetModes.mtbCSModeNoMonitor));
+          m_FLLEDCtrl.SetOperationMode(req, m_CurrentTrigMode, (m_CmdSetModeControl.SyncChecked ? MTBCmdSetModes.MTBCmdSetMode_Sync : MTBCmdSetModes.MTBCmdSetMode_None));
       }
       catch (Exception ex)
       {
@@ -1027,9 +1027,9 @@ namespace MTBTest
       try
       {
         if (m_CmdSetModeControl.LockedChecked)
-          m_FLLEDCtrl.SetOperationMode(m_Parent.ID, m_CurrentOpMode, (MTBFluorescenceLEDTriggerMode)(((RadioButton)sender).Tag), (m_CmdSetModeControl.SyncChecked ? MTBCmdSetModes.mtbCSModeSyncCmd : MTBCmdSetModes.mtbCSModeNoMonitor));
+          m_FLLEDCtrl.SetOperationMode(m_Parent.ID, m_CurrentOpMode, (MTBFluorescenceLEDTriggerMode)(((RadioButton)sender).Tag), (m_CmdSetModeControl.SyncChecked ? MTBCmdSetModes.MTBCmdSetMode_Sync : MTBCmdSetModes.MTBCmdSetMode_None));
         else
-          m_FLLEDCtrl.SetOperationMode(m_CurrentOpMode, (MTBFluorescenceLEDTriggerMode)(((RadioButton)sender).Tag), (m_CmdSetModeControl.SyncChecked ? MTBCmdSetModes.mtbCSModeSyncCmd : MTBCmdSetModes.mtbCSModeNoMonitor));
+          m_FLLEDCtrl.SetOperationMode(m_CurrentOpMode, (MTBFluorescenceLEDTriggerMode)(((RadioButton)sender).Tag), (m_CmdSetModeControl.SyncChecked ? MTBCmdSetModes.MTBCmdSetMode_Sync : MTBCmdSetModes.MTBCmdSetMode_None));
       }
       catch (Exception ex)
       {

@@ -498,13 +498,13 @@ public class FluorescenceLampControl : BaseControl
         // button and text box disabled.
         switch (m_Lamp.Motorization)
         {
-            case MTBMotorization.mrmNotMotorized:
+            case MTBMotorization.MTBMotorizationManual:
                 buttonGetPosition.Enabled = true;
                 buttonGetPosLevel1.Enabled = true;
                 buttonGetPosLevel2.Enabled = true;
                 break;
 
-            case MTBMotorization.mrmMotorized:
+            case MTBMotorization.MTBMotorizationMotorized:
                 buttonGetPosition.Enabled = true;
                 buttonGetPosLevel1.Enabled = true;
                 buttonGetPosLevel2.Enabled = true;
@@ -549,7 +549,7 @@ public class FluorescenceLampControl : BaseControl
 	{
         // A non-motorized lamp is ignored silently. The slider can still scroll even though the
         // Set buttons stay disabled.
-        if (m_Lamp.Motorization == MTBMotorization.mrmNotMotorized)
+        if (m_Lamp.Motorization == MTBMotorization.MTBMotorizationManual)
             return;
 
 		Cursor.Current = Cursors.WaitCursor;
@@ -558,13 +558,13 @@ public class FluorescenceLampControl : BaseControl
 		MTBCmdSetModes cmdModes = new MTBCmdSetModes();
 		if (m_CmdSetModeControl.SyncChecked)
 		{
-			cmdModes = MTBCmdSetModes.mcsSynchonized;
+			cmdModes = MTBCmdSetModes.MTBCmdSetMode_Sync;
 		}
 		// The slider passes false because its value is always absolute. Only the Set button
 		// honours the relative checkbox.
 		if (allowRelative && m_CmdSetModeControl.RelativeChecked)
 		{
-			cmdModes |= MTBCmdSetModes.mcsRelative;
+			cmdModes |= MTBCmdSetModes.MTBCmdSetMode_Relative;
 		}
 		try
 		{
@@ -592,7 +592,7 @@ public class FluorescenceLampControl : BaseControl
     /// <param name="level">Lamp level whose mirror position to set.</param>
     private void SetLevelPosition(double position, int level)
     {
-        if (m_Lamp.Motorization == MTBMotorization.mrmNotMotorized)
+        if (m_Lamp.Motorization == MTBMotorization.MTBMotorizationManual)
             return;
 
         Cursor.Current = Cursors.WaitCursor;
@@ -600,7 +600,7 @@ public class FluorescenceLampControl : BaseControl
         MTBCmdSetModes cmdModes = new MTBCmdSetModes();
         if (m_CmdSetModeControl.SyncChecked)
         {
-            cmdModes = MTBCmdSetModes.mcsSynchonized;
+            cmdModes = MTBCmdSetModes.MTBCmdSetMode_Sync;
         }
         try
         {
@@ -626,7 +626,7 @@ public class FluorescenceLampControl : BaseControl
     /// <param name="level">Level 1 or 2.</param>
     private void SetLevel(int level)
     {
-        if (m_Lamp.Motorization == MTBMotorization.mrmNotMotorized)
+        if (m_Lamp.Motorization == MTBMotorization.MTBMotorizationManual)
             return;
 
         Cursor.Current = Cursors.WaitCursor;
@@ -634,7 +634,7 @@ public class FluorescenceLampControl : BaseControl
         MTBCmdSetModes cmdModes = new MTBCmdSetModes();
         if (m_CmdSetModeControl.SyncChecked)
         {
-            cmdModes = MTBCmdSetModes.mcsSynchonized;
+            cmdModes = MTBCmdSetModes.MTBCmdSetMode_Sync;
         }
         try
         {
@@ -947,7 +947,7 @@ public class FluorescenceLampControl : BaseControl
                 // Picks a uniform position in [min, max). With min 0, max 10 and NextDouble 0.25
                 // the target is 2.5. It always uses the first unit, not the one selected in the
                 // combo box, and always goes through the locked, synchronized overload.
-                m_Lamp.SetPosition(m_Parent.ID, minPosition + rand.NextDouble() * (maxPosition - minPosition), unit, MTBCmdSetModes.mcsSynchonized);
+                m_Lamp.SetPosition(m_Parent.ID, minPosition + rand.NextDouble() * (maxPosition - minPosition), unit, MTBCmdSetModes.MTBCmdSetMode_Sync);
                 // Short pause between commands so the loop does not take a whole core.
                 System.Threading.Thread.Sleep(10);
             }

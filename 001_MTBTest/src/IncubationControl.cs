@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 
-using ZEISS.MTB.Api;
+using ZENLELIO.MTB.Api;
 
 namespace MTBTest
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ZEISS.MTB.Api;
+using ZENLELIO.MTB.Api;
 using System.Timers;
 using System.Threading;
 
@@ -354,7 +354,7 @@ namespace MTBTest
 
                 if (m_IsActive)
                 {
-                    checkBox3200K.Checked = m_Lamp.Get3200K() == MTBOnOff.MTBEnabled ? true : false;
+                    checkBox3200K.Checked = m_Lamp.Get3200K() == MTBOnOff.MTBOnOffOn ? true : false;
                 }
             }
 
@@ -364,7 +364,7 @@ namespace MTBTest
 
                 if (m_IsActive)
                 {
-                    checkBoxOn.Checked = m_Lamp.GetOnOff() == MTBOnOff.MTBEnabled ? true : false;
+                    checkBoxOn.Checked = m_Lamp.GetOnOff() == MTBOnOff.MTBOnOffOn ? true : false;
                 }
             }
 
@@ -374,7 +374,7 @@ namespace MTBTest
 
                 if (m_IsActive)
                 {
-                    checkBoxRemote.Checked = m_Lamp.GetRemote() == MTBOnOff.MTBEnabled ? true : false;
+                    checkBoxRemote.Checked = m_Lamp.GetRemote() == MTBOnOff.MTBOnOffOn ? true : false;
                 }
             }
             else
@@ -411,7 +411,7 @@ namespace MTBTest
         /// </summary>
         private void SetPosition(double position, bool allowRelative)
         {
-			if (m_Lamp.Motorization == MTBMotorization.MTBMotorizationNone)
+			if (m_Lamp.Motorization == MTBMotorization.MTBMotorizationManual)
 			{
 				// no setting for unmotorized components
 				return;
@@ -419,17 +419,17 @@ namespace MTBTest
 
             Cursor.Current = Cursors.WaitCursor;
 
-            // Zero means no flags. With both boxes checked the mode is MTBSynchron | MTBRelative.
+            // Zero means no flags. With both boxes checked the mode is Sync | Relative.
             MTBCmdSetModes modes = 0;
 
             if (m_CmdSetModeControl.SyncChecked)
             {
-                modes = MTBCmdSetModes.MTBSynchron;
+                modes = MTBCmdSetModes.MTBCmdSetMode_Sync;
             }
 
             if (allowRelative && m_CmdSetModeControl.RelativeChecked)
             {
-                modes |= MTBCmdSetModes.MTBRelative;
+                modes |= MTBCmdSetModes.MTBCmdSetMode_Relative;
             }
 
             try
@@ -509,19 +509,19 @@ namespace MTBTest
         void OnMTB3200KChanged(MTBOnOff on)
         {
             MonitorEvent("3200KChanged", on);
-            checkBox3200K.Checked = on == MTBOnOff.MTBEnabled ? true : false;
+            checkBox3200K.Checked = on == MTBOnOff.MTBOnOffOn ? true : false;
         }
 
         void OnMTBOnOffChanged(MTBOnOff on)
         {
             MonitorEvent("OnOffChanged", on);
-            checkBoxOn.Checked = on == MTBOnOff.MTBEnabled ? true : false;
+            checkBoxOn.Checked = on == MTBOnOff.MTBOnOffOn ? true : false;
         }
 
         void OnMTBRemoteChanged(MTBOnOff on)
         {
             MonitorEvent("RemoteChanged", on);
-            checkBoxRemote.Checked = on == MTBOnOff.MTBEnabled ? true : false;
+            checkBoxRemote.Checked = on == MTBOnOff.MTBOnOffOn ? true : false;
         }
 
         void OnMTBActiveChanged(bool active)
@@ -554,11 +554,11 @@ namespace MTBTest
             {
                 if (m_CmdSetModeControl.LockedChecked)
                 {
-                    m_Lamp.SetRemote(m_Parent.ID, checkBoxRemote.Checked == false ? MTBOnOff.MTBDisabled : MTBOnOff.MTBEnabled);
+                    m_Lamp.SetRemote(m_Parent.ID, checkBoxRemote.Checked == false ? MTBOnOff.MTBOnOffOff : MTBOnOff.MTBOnOffOn);
                 }
                 else
                 {
-                    m_Lamp.SetRemote(checkBoxRemote.Checked == false ? MTBOnOff.MTBDisabled : MTBOnOff.MTBEnabled);
+                    m_Lamp.SetRemote(checkBoxRemote.Checked == false ? MTBOnOff.MTBOnOffOff : MTBOnOff.MTBOnOffOn);
                 }
             }
             catch (Exception e1)
@@ -573,23 +573,23 @@ namespace MTBTest
 
             if (m_CmdSetModeControl.SyncChecked)
             {
-                modes = MTBCmdSetModes.MTBSynchron;
+                modes = MTBCmdSetModes.MTBCmdSetMode_Sync;
             }
 
             if (m_CmdSetModeControl.RelativeChecked)
             {
-                modes |= MTBCmdSetModes.MTBRelative;
+                modes |= MTBCmdSetModes.MTBCmdSetMode_Relative;
             }
 
             try
             {
                 if (m_CmdSetModeControl.LockedChecked)
                 {
-                    m_Lamp.Set3200K(m_Parent.ID, checkBox3200K.Checked == false ? MTBOnOff.MTBDisabled : MTBOnOff.MTBEnabled, modes);
+                    m_Lamp.Set3200K(m_Parent.ID, checkBox3200K.Checked == false ? MTBOnOff.MTBOnOffOff : MTBOnOff.MTBOnOffOn, modes);
                 }
                 else
                 {
-                    m_Lamp.Set3200K(checkBox3200K.Checked == false ? MTBOnOff.MTBDisabled : MTBOnOff.MTBEnabled, modes);
+                    m_Lamp.Set3200K(checkBox3200K.Checked == false ? MTBOnOff.MTBOnOffOff : MTBOnOff.MTBOnOffOn, modes);
                 }
             }
             catch (Exception e1)
@@ -604,18 +604,18 @@ namespace MTBTest
 
             if (m_CmdSetModeControl.SyncChecked)
             {
-                modes = MTBCmdSetModes.MTBSynchron;
+                modes = MTBCmdSetModes.MTBCmdSetMode_Sync;
             }
 
             try
             {
                 if (m_CmdSetModeControl.LockedChecked)
                 {
-                    m_Lamp.SetOnOff(m_Parent.ID, checkBoxOn.Checked == false ? MTBOnOff.MTBDisabled : MTBOnOff.MTBEnabled, modes);
+                    m_Lamp.SetOnOff(m_Parent.ID, checkBoxOn.Checked == false ? MTBOnOff.MTBOnOffOff : MTBOnOff.MTBOnOffOn, modes);
                 }
                 else
                 {
-                    m_Lamp.SetOnOff(checkBoxOn.Checked == false ? MTBOnOff.MTBDisabled : MTBOnOff.MTBEnabled, modes);
+                    m_Lamp.SetOnOff(checkBoxOn.Checked == false ? MTBOnOff.MTBOnOffOff : MTBOnOff.MTBOnOffOn, modes);
                 }
             }
             catch (Exception e1)
@@ -685,7 +685,7 @@ namespace MTBTest
                 while (true)
                 {
                     m_Lamp.SetPosition(m_Parent.ID, min + rand.NextDouble() * (max - min),
-                        unit, MTBCmdSetModes.MTBSynchron);
+                        unit, MTBCmdSetModes.MTBCmdSetMode_Sync);
                     Thread.Sleep(10);
                 }
             }

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using ZEISS.MTB.Api;
+using ZENLELIO.MTB.Api;
 
 namespace MTBTest
 {

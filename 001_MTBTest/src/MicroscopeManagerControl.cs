@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ZEISS.MTB.Api;
+using ZENLELIO.MTB.Api;
 
 namespace MTBTest
 {
@@ -840,14 +840,14 @@ namespace MTBTest
 			m_MicroscopeManager = (IMTBMicroscopeManager) microscopeManager;
 			Text = m_MicroscopeManager.Name;
 
-			m_MonitorLockControl.SetComponent(m_MicroscopeManager, m_Parent.ID, false, MTBMotorization.MTBM_Motorized);
+			m_MonitorLockControl.SetComponent(m_MicroscopeManager, m_Parent.ID, false, MTBMotorization.MTBMotorizationMotorized);
 
 			// Parfocal Correction
 			if (m_MicroscopeManager.HasParfocalCorrection)
 			{
 				radioButtonParfocOn.Enabled  = true;
 				radioButtonParfocOff.Enabled = true; 
-				radioButtonParfocOn.Checked  = (m_MicroscopeManager.ParfocalCorrection == MTBOnOff.On);
+				radioButtonParfocOn.Checked  = (m_MicroscopeManager.ParfocalCorrection == MTBOnOff.MTBOnOffOn);
 			}
 			// Light Manager Modes
   			MTBLightManagerModes lightModes = m_MicroscopeManager.LightManagerModes;
@@ -870,14 +870,14 @@ namespace MTBTest
 			{
 				radioButtonLightManTempOn.Enabled  = true;
 				radioButtonLightManTempOff.Enabled = true; 
-				radioButtonLightManTempOn.Checked  = (m_MicroscopeManager.LightManagerTemporaryOnOff == MTBOnOff.On);
+				radioButtonLightManTempOn.Checked  = (m_MicroscopeManager.LightManagerTemporaryOnOff == MTBOnOff.MTBOnOffOn);
 			}
 			// Dazzle Protection
 			if (m_MicroscopeManager.HasDazzleProtection)
 			{
 				radioButtonDazzleOn.Enabled  = true;
 				radioButtonDazzleOff.Enabled = true; 
-				radioButtonDazzleOn.Checked  = (m_MicroscopeManager.DazzleProtectionOnOff == MTBOnOff.On);
+				radioButtonDazzleOn.Checked  = (m_MicroscopeManager.DazzleProtectionOnOff == MTBOnOff.MTBOnOffOn);
 			}
 
 			// Contrast Manager Modes
@@ -937,14 +937,14 @@ namespace MTBTest
 			{
 				radioButtonCondFocusOn.Enabled  = true;
 				radioButtonCondFocusOff.Enabled = true; 
-				radioButtonCondFocusOn.Checked  = (m_MicroscopeManager.CondenserFocusingOnOff == MTBOnOff.On);
+				radioButtonCondFocusOn.Checked  = (m_MicroscopeManager.CondenserFocusingOnOff == MTBOnOff.MTBOnOffOn);
 			}
 			// Current Feed
 			if (m_MicroscopeManager.HasCurrentFeedOnOff)
 			{
 				radioButtonCurrentFeedOn.Enabled  = true;
 				radioButtonCurrentFeedOff.Enabled = true; 
-				radioButtonCurrentFeedOn.Checked  = (m_MicroscopeManager.CurrentFeedOnOff == MTBOnOff.On);
+				radioButtonCurrentFeedOn.Checked  = (m_MicroscopeManager.CurrentFeedOnOff == MTBOnOff.MTBOnOffOn);
 			}
 			// The parent's ID identifies this client, as it does for m_MonitorLockControl.
 			m_MicroscopeManagerEvents.ClientID = m_Parent.ID;
@@ -991,7 +991,7 @@ namespace MTBTest
 		private void OnMTBParfocalCorrectionChanged(MTBOnOff onOff)
 		{
 			MonitorEvent("ParfocalCorrectionChanged", onOff);
-			if (onOff == MTBOnOff.On)
+			if (onOff == MTBOnOff.MTBOnOffOn)
 			{
 				radioButtonParfocOn.Checked = true;
 			}
@@ -1012,7 +1012,7 @@ namespace MTBTest
 		private void OnMTBLightManagerTemporaryOnOffChanged(MTBOnOff onOff)
 		{
 			MonitorEvent("LightManagerTemporaryOnOffChanged", onOff);
-			if (onOff == MTBOnOff.On)
+			if (onOff == MTBOnOff.MTBOnOffOn)
 			{
 				radioButtonLightManTempOn.Checked = true;
 			}
@@ -1024,7 +1024,7 @@ namespace MTBTest
 		private void OnMTBDazzleProtectionOnOffChanged(MTBOnOff onOff)
 		{
 			MonitorEvent("DazzleProtectionOnOffChanged", onOff);
-			if (onOff == MTBOnOff.On)
+			if (onOff == MTBOnOff.MTBOnOffOn)
 			{
 				radioButtonDazzleOn.Checked = true;
 			}
@@ -1193,7 +1193,7 @@ namespace MTBTest
 		private void OnMTBCurrentFeedOnOffChanged(MTBOnOff onOff)
 		{
 			MonitorEvent("CurrentFeedOnOffChanged", onOff);
-			if (onOff == MTBOnOff.On)
+			if (onOff == MTBOnOff.MTBOnOffOn)
 			{
 				radioButtonCurrentFeedOn.Checked = true;
 			}
@@ -1205,7 +1205,7 @@ namespace MTBTest
 		private void OnMTBCondenserFocusingOnOffChanged(MTBOnOff onOff)
 		{
 			MonitorEvent("CondenserFocusingOnOffChanged", onOff);
-			if (onOff == MTBOnOff.On)
+			if (onOff == MTBOnOff.MTBOnOffOn)
 			{
 				radioButtonCondFocusOn.Checked = true;
 			}
@@ -1220,8 +1220,8 @@ namespace MTBTest
 		/// </summary>
 		private void radioButtonParfocOn_Click(object sender, System.EventArgs e)
 		{
-			if (radioButtonParfocOn.Checked) m_MicroscopeManager.ParfocalCorrection = MTBOnOff.On;
-			else                             m_MicroscopeManager.ParfocalCorrection = MTBOnOff.Off;
+			if (radioButtonParfocOn.Checked) m_MicroscopeManager.ParfocalCorrection = MTBOnOff.MTBOnOffOn;
+			else                             m_MicroscopeManager.ParfocalCorrection = MTBOnOff.MTBOnOffOff;
 		}
 
 		private void radioButtonParfocOff_Click(object sender, System.EventArgs e)
@@ -1247,8 +1247,8 @@ namespace MTBTest
 		}
 		private void radioButtonLightManTempOn_Click(object sender, System.EventArgs e)
 		{
-			if (radioButtonLightManTempOn.Checked) m_MicroscopeManager.LightManagerTemporaryOnOff = MTBOnOff.On;
-			else                                   m_MicroscopeManager.LightManagerTemporaryOnOff = MTBOnOff.Off;
+			if (radioButtonLightManTempOn.Checked) m_MicroscopeManager.LightManagerTemporaryOnOff = MTBOnOff.MTBOnOffOn;
+			else                                   m_MicroscopeManager.LightManagerTemporaryOnOff = MTBOnOff.MTBOnOffOff;
 		}
 
 		private void radioButtonLightManTempOff_Click(object sender, System.EventArgs e)
@@ -1258,8 +1258,8 @@ namespace MTBTest
 
 		private void radioButtonDazzleOn_Click(object sender, System.EventArgs e)
 		{
-			if (radioButtonDazzleOn.Checked) m_MicroscopeManager.DazzleProtectionOnOff = MTBOnOff.On;
-			else                             m_MicroscopeManager.DazzleProtectionOnOff = MTBOnOff.Off;
+			if (radioButtonDazzleOn.Checked) m_MicroscopeManager.DazzleProtectionOnOff = MTBOnOff.MTBOnOffOn;
+			else                             m_MicroscopeManager.DazzleProtectionOnOff = MTBOnOff.MTBOnOffOff;
 		}
 
 		private void radioButtonDazzleOff_Click(object sender, System.EventArgs e)
@@ -1377,8 +1377,8 @@ namespace MTBTest
 
 		private void radioButtonCondFocusOn_Click(object sender, System.EventArgs e)
 		{
-			if (radioButtonCondFocusOn.Checked) m_MicroscopeManager.CondenserFocusingOnOff = MTBOnOff.On;
-			else                                m_MicroscopeManager.CondenserFocusingOnOff = MTBOnOff.Off;
+			if (radioButtonCondFocusOn.Checked) m_MicroscopeManager.CondenserFocusingOnOff = MTBOnOff.MTBOnOffOn;
+			else                                m_MicroscopeManager.CondenserFocusingOnOff = MTBOnOff.MTBOnOffOff;
 		}
 
 		private void radioButtonCondFocusOff_Click(object sender, System.EventArgs e)
@@ -1388,8 +1388,8 @@ namespace MTBTest
 
 		private void radioButtonCurrentFeedOn_Click(object sender, System.EventArgs e)
 		{
-			if (radioButtonCurrentFeedOn.Checked) m_MicroscopeManager.CurrentFeedOnOff = MTBOnOff.On;
-			else                                  m_MicroscopeManager.CurrentFeedOnOff = MTBOnOff.Off;
+			if (radioButtonCurrentFeedOn.Checked) m_MicroscopeManager.CurrentFeedOnOff = MTBOnOff.MTBOnOffOn;
+			else                                  m_MicroscopeManager.CurrentFeedOnOff = MTBOnOff.MTBOnOffOff;
 		}
 
 		private void radioButtonCurrentFeedOff_Click(object sender, System.EventArgs e)

@@ -375,19 +375,19 @@ namespace MTBTest
 
 			switch (m_Servo.Motorization)
 			{
-				case MTBMotorization.NONMOT:
+				case MTBMotorization.Actors:
 				{
 					buttonSetPosition.Enabled	= true;
 					textBoxDesiredPos.Enabled	= true;
 					floatTrackBar.Enabled		= true;
 					break;
 				}
-				case MTBMotorization.MANUAL:
+				case MTBMotorization.MTBMotorizationManual:
 				{
 					buttonGetPosition.Enabled	= true;
 					break;
 				}
-				case MTBMotorization.MOTOR:
+				case MTBMotorization.MTBMotorizationMotorized:
 				{
 					buttonSetPosition.Enabled	= true;
 					textBoxDesiredPos.Enabled	= true;
@@ -424,10 +424,10 @@ namespace MTBTest
 			// Starting on an end stop disables only the button that would drive further into it.
 			switch (m_Servo.IsOnHWLimit)
 			{
-				case MTBLimits.FORWARD:
+				case MTBLimits.MTBL_LW:
 					radioButtonServoForward.Enabled = false;
 					break;
-				case MTBLimits.BACK:
+				case MTBLimits.MTBL_UP:
 					radioButtonServoBack.Enabled = false;
 					break;
 			}
@@ -454,18 +454,18 @@ namespace MTBTest
 		private void SetPosition(double position, bool allowRelative)
 		{
 			// A manual axis only reports its position, so set requests are dropped.
-			if (m_Servo.Motorization == MTBMotorization.MANUAL)
+			if (m_Servo.Motorization == MTBMotorization.MTBMotorizationManual)
 				return;
 
 			Cursor.Current = Cursors.WaitCursor;
-			MTBCmdSetModes md = MTBCmdSetModes.NONE;
+			MTBCmdSetModes md = MTBCmdSetModes.MTBCmdSetMode_None;
 			if (m_CmdSetModeControl.SyncChecked)
-				md = MTBCmdSetModes.STH;
+				md = MTBCmdSetModes.MTBCmdSetMode_Sync;
 
 			// Relative mode applies only to typed targets. Track bar values are always absolute,
 			// so its caller passes false.
 			if (allowRelative && m_CmdSetModeControl.RelativeChecked)
-				md |= MTBCmdSetModes.REL;
+				md |= MTBCmdSetModes.MTBCmdSetMode_Relative;
 
 			try
 			{
@@ -546,14 +546,14 @@ namespace MTBTest
 
 			switch(limit)
 			{
-				case	MTBLimits.FORWARD:
+				case	MTBLimits.MTBL_LW:
 					// state true means the stop is reached. That direction is blocked, and the
 					// opposite direction is re-enabled, since it moves away from the stop.
 					radioButtonServoForward.Enabled = !state;
 					radioButtonServoBack.Enabled = true;
 					break;
 
-				case	MTBLimits.BACK:
+				case	MTBLimits.MTBL_UP:
 					radioButtonServoForward.Enabled = true;
 					radioButtonServoBack.Enabled = !state;
 					break;
@@ -697,8 +697,8 @@ namespace MTBTest
 				// ThreadAbortException and ends the loop quietly.
 				while(true)
 				{
-					// Always uses the client ID and the STH mode, whatever the mode controls show.
-					m_Servo.SetPosition(m_Parent.ID, positions[posidx], unit, MTBCmdSetModes.STH);
+					// Always uses the client ID and the Sync mode, whatever the mode controls show.
+					m_Servo.SetPosition(m_Parent.ID, positions[posidx], unit, MTBCmdSetModes.MTBCmdSetMode_Sync);
 					if (posidx < numpositions-1)
 						posidx ++;
 					else

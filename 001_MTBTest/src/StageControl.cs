@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ZEISS.MTB.Api;
+using ZENLELIO.MTB.Api;
 using System.Threading;
 
 namespace MTBTest
@@ -584,14 +584,14 @@ namespace MTBTest
 
 			MTBMotorization motorization = m_Stage.Motorization;
 
-			// Motorized allows reading the position only. Programmable also allows setting it and
-			// running mosaics. Any other value leaves all of these disabled.
+			// Manual allows reading the position only. Motorized also allows setting it and running
+			// mosaics. Any other value leaves all of these disabled.
 			switch (motorization)
 			{
-				case MTBMotorization.Motorized:
+				case MTBMotorization.MTBMotorizationManual:
 					buttonGetPosition.Enabled = true;
 					break;
-				case MTBMotorization.Programmable:
+				case MTBMotorization.MTBMotorizationMotorized:
 					buttonGetPosition.Enabled = true;
 					buttonSetPosition.Enabled = true;
 					buttonMosaics.Enabled = true;
@@ -682,8 +682,8 @@ namespace MTBTest
 
 		private void buttonSetPosition_Click(object sender, System.EventArgs e)
 		{
-			// Motorized stages cannot be positioned, only read.
-			if(m_Stage.Motorization == MTBMotorization.Motorized)
+			// Manual stages cannot be positioned, only read.
+			if(m_Stage.Motorization == MTBMotorization.MTBMotorizationManual)
 				return;
 
 			Cursor.Current = Cursors.WaitCursor;
@@ -694,9 +694,9 @@ namespace MTBTest
 			// 0 is the plain mode; Sync and Relative are combined with OR when both are checked.
 			MTBCmdSetModes cmdMode = 0;
 			if(m_CmdSetModeControl.SyncChecked)
-				cmdMode = MTBCmdSetModes.Sync;
+				cmdMode = MTBCmdSetModes.MTBCmdSetMode_Sync;
 			if(m_CmdSetModeControl.RelativeChecked)
-				cmdMode |= MTBCmdSetModes.Relative;
+				cmdMode |= MTBCmdSetModes.MTBCmdSetMode_Relative;
 
 			try
 			{
@@ -854,7 +854,7 @@ namespace MTBTest
 							// With independent commands only X is moved per tile, with Sync, and
 							// waited for up to 10000 ms. Y moves once per row, after the inner
 							// loop.
-							m_Stage.XAxis.SetPosition(xCurrentPosition, xAxisControl.CurrentPosUnit, MTBCmdSetModes.Sync);
+							m_Stage.XAxis.SetPosition(xCurrentPosition, xAxisControl.CurrentPosUnit, MTBCmdSetModes.MTBCmdSetMode_Sync);
 							if (!((IMTBBase)m_Stage).WaitReady(10000))
 							{
 								MonitorEvent("### Timeout setting position", new object[]{xCurrentPosition, yCurrentPosition});
@@ -864,7 +864,7 @@ namespace MTBTest
 						}
 						else
 						{
-							m_Stage.SetPosition(xCurrentPosition, yCurrentPosition, xAxisControl.CurrentPosUnit, MTBCmdSetModes.Sync);
+							m_Stage.SetPosition(xCurrentPosition, yCurrentPosition, xAxisControl.CurrentPosUnit, MTBCmdSetModes.MTBCmdSetMode_Sync);
 						}
 
 						// adjust to integer accurancy
@@ -890,7 +890,7 @@ namespace MTBTest
 
 					if(indepedentCommands)
 					{
-						m_Stage.YAxis.SetPosition(yCurrentPosition,yAxisControl.CurrentPosUnit, MTBCmdSetModes.Default);
+						m_Stage.YAxis.SetPosition(yCurrentPosition,yAxisControl.CurrentPosUnit, MTBCmdSetModes.MTBCmdSetMode_None);
 					}
 				}
 			} 
