@@ -391,11 +391,11 @@ namespace MTBTest
 					textBoxDesiredPos.Enabled = true;
 					break;
 
-				case MTBMotorization.Hall:
+				case MTBMotorization.MTBMotorizationManual:
 					buttonGetPosition.Enabled = true;
 					break;
 					
-				case MTBMotorization.ActorsWithHall:
+				case MTBMotorization.MTBMotorizationMotorized:
 					buttonGetPosition.Enabled = true;
 					buttonSetPosition.Enabled = true;
 					textBoxDesiredPos.Enabled = true;
@@ -438,41 +438,48 @@ namespace MTBTest
 			int count = m_Changer.GetElementCount();
 			for (int nnn=0; nnn<count; nnn++)
 			{
-				IMTBChangerElement element = m_Changer.GetElement(nnn);
-				string name = element.Name;
-				string specifics = "";
-
-				if (element is IMTBObjective)
-				{
-					double mag, na;
-					MTBObjectiveImmersionTypes immersion;
-					MTBContrastTypes contrast;
-					double specWD;
-					MTBObjectiveFeatures specFeatures;
-
-					((IMTBObjective)element).GetInformations(out mag, out na, out immersion, out contrast, out specWD, out specFeatures);
-					specifics = " [Ma:" + mag.ToString() + "; Ap:" + na.ToString() + "; Im:" + immersion.ToString()
-					                    + "; Co:" + contrast.ToString() + "; WD:" + specWD.ToString()
-					                    + "; Fe:" + specFeatures.ToString() + "]";
-				}
-				else if (element is IMTBReflector)
-				{
-					// Adds one bracket per wavelength area. Each bracket holds excitation
-					// low/high, beam splitter and emission low/high.
-					for (short ixwl=0; ixwl<((IMTBReflector)element).GetWavelengthAreaCount(); ixwl++)
-					{
-						IMTBReflectorWavelengthArea wlarea = ((IMTBReflector)element).GetWavelengthArea(ixwl);
-						specifics += " [" + wlarea.ExcitationLow.ToString() + "," + wlarea.ExcitationHigh.ToString()
-										+ "," + wlarea.BeamSplitter.ToString() + "," + wlarea.EmissionLow.ToString()
-										+ "," + wlarea.EmissionHigh.ToString() + "]";
-					}
-				}
-				comboBoxElements.Items.Add(name + " " + specifics);
+				comboBoxElements.Items.Add(ElementText(m_Changer.GetElement(nnn)));
 			}
 
 			// With no elements the combo text is emptied.
 			if (comboBoxElements.Items.Count <= 0)
 				comboBoxElements.Text = "";
+		}
+
+		/// <summary>
+		/// The element's name, followed by its objective data or its reflector wavelength areas.
+		/// </summary>
+		public static string ElementText(IMTBChangerElement element)
+		{
+			string name = element.Name;
+			string specifics = "";
+
+			if (element is IMTBObjective)
+			{
+				double mag, na;
+				MTBObjectiveImmersionTypes immersion;
+				MTBContrastTypes contrast;
+				double specWD;
+				MTBObjectiveFeatures specFeatures;
+
+				((IMTBObjective)element).GetInformations(out mag, out na, out immersion, out contrast, out specWD, out specFeatures);
+				specifics = " [Ma:" + mag.ToString() + "; Ap:" + na.ToString() + "; Im:" + immersion.ToString()
+				                    + "; Co:" + contrast.ToString() + "; WD:" + specWD.ToString()
+				                    + "; Fe:" + specFeatures.ToString() + "]";
+			}
+			else if (element is IMTBReflector)
+			{
+				// Adds one bracket per wavelength area. Each bracket holds excitation
+				// low/high, beam splitter and emission low/high.
+				for (short ixwl=0; ixwl<((IMTBReflector)element).GetWavelengthAreaCount(); ixwl++)
+				{
+					IMTBReflectorWavelengthArea wlarea = ((IMTBReflector)element).GetWavelengthArea(ixwl);
+					specifics += " [" + wlarea.ExcitationLow.ToString() + "," + wlarea.ExcitationHigh.ToString()
+									+ "," + wlarea.BeamSplitter.ToString() + "," + wlarea.EmissionLow.ToString()
+									+ "," + wlarea.EmissionHigh.ToString() + "]";
+				}
+			}
+			return name + " " + specifics;
 		}
 
 		// Auf aktuelle Position einstellen
@@ -566,16 +573,16 @@ namespace MTBTest
 		private void buttonSetPosition_Click(object sender, System.EventArgs e)
 		{
 			// nicht, wenn nur Hallgeber
-			if (m_Changer.Motorization == MTBMotorization.Hall)
+			if (m_Changer.Motorization == MTBMotorization.MTBMotorizationManual)
 				return;
 
 			Cursor.Current = Cursors.WaitCursor;
 			// Sync replaces Async, and Relative is OR-ed onto whichever was chosen.
-			MTBCmdSetModes mode = MTBCmdSetModes.MTBSetModeAsync;
+			MTBCmdSetModes mode = MTBCmdSetModes.MTBCmdSetMode_None;
 			if (m_CmdSetModeControl.SyncChecked)
-				mode = MTBCmdSetModes.MTBSetModeSync;
+				mode = MTBCmdSetModes.MTBCmdSetMode_Sync;
 			if (m_CmdSetModeControl.RelativeChecked)
-				mode |= MTBCmdSetModes.MTBSetModeRelative;
+				mode |= MTBCmdSetModes.MTBCmdSetMode_Relative;
 			try
 			{
 				// The locked variant passes the parent's client ID with the command.
@@ -611,9 +618,9 @@ namespace MTBTest
 		// und Expose....
 		private void buttonExpose_Click(object sender, System.EventArgs e)
 		{
-			MTBCmdSetModes mode = MTBCmdSetModes.MTBSetModeAsync;
+			MTBCmdSetModes mode = MTBCmdSetModes.MTBCmdSetMode_None;
 			if (m_CmdSetModeControl.SyncChecked)
-				mode = MTBCmdSetModes.MTBSetModeSync;
+				mode = MTBCmdSetModes.MTBCmdSetMode_Sync;
 
 			Cursor.Current = Cursors.WaitCursor;
 			try
@@ -652,7 +659,7 @@ namespace MTBTest
 						changerpos = desiredPos;
 						// The move is synchronous, so each one finishes before the next target is
 						// drawn.
-						m_Changer.SetPosition(m_Parent.ID, changerpos, MTBCmdSetModes.MTBSetModeSync);
+						m_Changer.SetPosition(m_Parent.ID, changerpos, MTBCmdSetModes.MTBCmdSetMode_Sync);
 						Thread.Sleep(10);
 					}
 				}

@@ -24,7 +24,8 @@ namespace ZENLELIO.MTB.Api
 						new MTBReflector("DsRed", new MTBReflectorWavelengthArea(538, 562, 570, 570, 640)),
 						new MTBReflector("DAPI/GFP", new MTBReflectorWavelengthArea(335, 383, 395, 420, 470),
 							new MTBReflectorWavelengthArea(450, 490, 495, 500, 550))),
-					new MTBShutter("MTBRLShutter", "RL shutter"))
+					new MTBShutter("MTBRLShutter", "RL shutter"),
+					new MTBFocusStabilizer("MTBFocusStabilizer", "Focus stabilizer"))
 			};
 		}
 	}

@@ -400,6 +400,7 @@ namespace ZENLELIO.MTB.Api
 
 	public interface IMTBFocusStabilizer : IMTBComponent
 	{
+		void StoreStabilizingData(int dataSet);
 	}
 
 	public interface IMTBDevice : IMTBBase, IMTBIdent

@@ -57,7 +57,7 @@ namespace MTBTest.Tests
 
 			Assert.Equal("Stand", Find<ComboBox>("ddlDevices").Text);
 			Assert.Equal("Version: 2.1.0 (2026-03-02)", Find<Label>("VersionLabel").Text);
-			Assert.Equal(3, Find<ComboBox>("ddlComponents").Items.Count);
+			Assert.Equal(Server.Root.GetDevice(0).GetComponentCount(), Find<ComboBox>("ddlComponents").Items.Count);
 			Assert.Equal(6, Find<ComboBox>("ddlElements").Items.Count);
 			Assert.Equal(position.ToString(), Find<TextBox>("txtCurrentPos").Text);
 			Assert.True(Find<Button>("btnStartMon").Enabled);

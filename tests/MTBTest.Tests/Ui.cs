@@ -21,26 +21,36 @@ namespace MTBTest.Tests
 			return (T)found[0];
 		}
 
+		/// <summary>
+		/// Clicks a button, or a check box or radio button, which a click also toggles.
+		/// </summary>
 		public static void Click(Control root, string name)
 		{
-			Find<Button>(root, name).PerformClick();
+			Control control = Find<Control>(root, name);
+			if (control is Button)
+				((Button)control).PerformClick();
+			else
+				typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
 		}
 
 		/// <summary>
-		/// Runs the action and closes every modal window it opens, after handing each to answer
-		/// (if given). Returns the text of each: a message box's message, else the caption.
+		/// Runs the action and answers every window it opens: a message box is closed, any other
+		/// window is handed to answer, which must close it, or closed when there is no answer.
+		/// Returns the text of each: a message box's message, else the caption.
 		/// </summary>
 		public static List<string> Modal(Action action, Action<Form> answer = null)
 		{
 			List<string> shown = new List<string>();
+			List<Form> known = new List<Form>(OpenForms());
 			Timer timer = new Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
 				foreach (Form form in new List<Form>(OpenForms()))
 				{
-					if (!form.Modal || !form.Visible)
+					if (known.Contains(form) || !form.Visible)
 						continue;
+					known.Add(form);
 					FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 					shown.Add(text != null ? (string)text.GetValue(form) : form.Text);
 					if (answer != null && text == null)

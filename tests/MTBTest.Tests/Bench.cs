@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MTBTest.Tests
+{
+	/// <summary>
+	/// The test bench's main window, shown and, where a test asks, connected and built through
+	/// its own buttons. Closing it logs out, so no lock outlives a test.
+	/// </summary>
+	public abstract class Bench : IDisposable
+	{
+		protected readonly MTBTestForm m_Form = new MTBTestForm();
+
+		protected Bench()
+		{
+			m_Form.Show();
+		}
+
+		public void Dispose()
+		{
+			if (!m_Form.IsDisposed)
+				m_Form.Close();
+			m_Form.Dispose();
+		}
+
+		protected T Find<T>(string name) where T : Control
+		{
+			return Ui.Find<T>(m_Form, name);
+		}
+
+		protected void Click(string name)
+		{
+			Ui.Click(m_Form, name);
+		}
+
+		protected void Connect()
+		{
+			Click("buttonConnect");
+		}
+
+		protected void Build()
+		{
+			Click("buttonConnect");
+			Click("buttonBuildUIRel");
+		}
+
+		/// <summary>
+		/// The panel of the given type whose caption is the component's name.
+		/// </summary>
+		protected T Panel<T>(string caption) where T : Control
+		{
+			foreach (Control c in Find<Panel>("panelDevice").Controls)
+				if (c is T && c.Text == caption)
+					return (T)c;
+			throw new InvalidOperationException("no panel " + caption);
+		}
+
+		protected ListBox EventList
+		{
+			get { return Find<ListBox>("eventsListBox"); }
+		}
+
+		/// <summary>
+		/// A field of the form that is not a control, such as a file dialog.
+		/// </summary>
+		protected T Field<T>(string name)
+		{
+			return (T)typeof(MTBTestForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_Form);
+		}
+	}
+}
