@@ -94,6 +94,7 @@ namespace MTBTest
 
 			m_StageEvents.Unadvise(m_Stage);
 			m_StageEvents.MTBPositionSettledEvent -= new MTBStagePositionSettledHandler(OnMTBPositionSettled);
+			m_StageEvents.MTBMeasurementDistanceChangedEvent -= new MTBStageMeasurementDistanceChangedHandler(OnMTBMeasurementDistanceChanged);
 			
 
 			xAxisControl.DisposeMTB();
@@ -614,6 +615,7 @@ namespace MTBTest
 			// DisposeMTB undoes both in the same order.
 			m_StageEvents.Advise(m_Stage);
 			m_StageEvents.MTBPositionSettledEvent += new MTBStagePositionSettledHandler(OnMTBPositionSettled);
+			m_StageEvents.MTBMeasurementDistanceChangedEvent += new MTBStageMeasurementDistanceChangedHandler(OnMTBMeasurementDistanceChanged);
 			
 			// create x-axis-control
 			xAxisControl.MTBParent = m_Parent;

@@ -16,25 +16,33 @@ namespace ZENLELIO.MTB.Api
 
 		internal void Advise(object sink)
 		{
-			if (!m_Sinks.Contains(sink))
-				m_Sinks.Add(sink);
+			lock (m_Sinks)
+			{
+				if (!m_Sinks.Contains(sink))
+					m_Sinks.Add(sink);
+			}
 		}
 
 		internal void Unadvise(object sink)
 		{
-			m_Sinks.Remove(sink);
+			lock (m_Sinks)
+				m_Sinks.Remove(sink);
 		}
 
 		/// <summary>
-		/// Raises an event on every advised sink of type TSink. A handler may advise or unadvise
-		/// while this runs, so the list is copied first.
+		/// Raises an event on every advised sink of type TSink, on the sink's own thread. A handler
+		/// may advise or unadvise while this runs, and a stress run commands from its own thread,
+		/// so the list is copied first.
 		/// </summary>
 		internal void Raise<TSink>(Action<TSink> raise)
 		{
-			foreach (object sink in m_Sinks.ToArray())
+			object[] sinks;
+			lock (m_Sinks)
+				sinks = m_Sinks.ToArray();
+			foreach (object sink in sinks)
 			{
 				if (sink is TSink)
-					raise((TSink)sink);
+					((IMTBEventDelivery)sink).Deliver(() => raise((TSink)sink));
 			}
 		}
 	}
@@ -120,7 +128,7 @@ namespace ZENLELIO.MTB.Api
 		/// A command is refused while another client, or a call without a client ID, meets the
 		/// lock.
 		/// </summary>
-		protected void CheckLock(string clientID)
+		internal void CheckLock(string clientID)
 		{
 			if (m_LockedBy != null && m_LockedBy != clientID)
 				throw new InvalidOperationException(Name + ": component is locked.");
@@ -131,7 +139,7 @@ namespace ZENLELIO.MTB.Api
 		/// flag the error is thrown; without it the command returns false and the error reaches
 		/// the base sinks, as an asynchronous command's failure would.
 		/// </summary>
-		protected bool Accept(string clientID, MTBCmdSetModes mode, Exception error)
+		internal bool Accept(string clientID, MTBCmdSetModes mode, Exception error)
 		{
 			CheckLock(clientID);
 			if (error == null)
@@ -145,22 +153,26 @@ namespace ZENLELIO.MTB.Api
 		/// <summary>
 		/// Runs the change of a command between busy on and busy off.
 		/// </summary>
-		protected void Run(Action change)
+		internal void Run(Action change)
 		{
-			m_Busy = true;
-			Raise<MTBBaseEventSink>(s => s.BusyChanged(true));
+			SetBusy(true);
 			try
 			{
 				change();
 			}
 			finally
 			{
-				m_Busy = false;
-				Raise<MTBBaseEventSink>(s => s.BusyChanged(false));
+				SetBusy(false);
 			}
 		}
 
-		protected static Exception OutOfRange(object value, object min, object max)
+		internal void SetBusy(bool busy)
+		{
+			m_Busy = busy;
+			Raise<MTBBaseEventSink>(s => s.BusyChanged(busy));
+		}
+
+		internal static Exception OutOfRange(object value, object min, object max)
 		{
 			return new ArgumentException("The value " + value + " is outside the range " + min + ".." + max + ".");
 		}

@@ -5,11 +5,50 @@ namespace ZENLELIO.MTB.Api
 {
 	internal static class MTBConfiguration
 	{
+		private static readonly MTBUnits Micrometres = new MTBUnits(new[] { "\u00b5m", "mm" }, new[] { 1, 0.001 });
+		private static readonly MTBUnits MicrometresPerSecond = new MTBUnits(new[] { "\u00b5m/s", "mm/s" }, new[] { 1, 0.001 });
+		private static readonly MTBUnits MicrometresPerSecondSquared = new MTBUnits(new[] { "\u00b5m/s\u00b2", "mm/s\u00b2" }, new[] { 1, 0.001 });
+
+		/// <summary>
+		/// The focus drive, with every feature an axis can have.
+		/// </summary>
+		private static MTBAxis Focus()
+		{
+			return new MTBAxis("MTBFocus", "Focus", Micrometres, 0, 10000, 5000, 0.05, 0.2, MicrometresPerSecond, 0.1, 2000, 0.025,
+				new MTBSetting(MicrometresPerSecond, 1, 5000, 1000))
+			{
+				ContinualStartSpeed = new MTBSetting(MicrometresPerSecond, 10, 500, 100),
+				ContinualAcceleration = new MTBSetting(MicrometresPerSecondSquared, 100, 10000, 2000),
+				CalibrationModes = MTBCalibrationModes.MTBC_CURRENT | MTBCalibrationModes.MTBC_LOWER | MTBCalibrationModes.MTBC_UPPER,
+				HasLoadWork = true,
+				HasSWLimit = MTBHasLimit.MTBL_LW | MTBHasLimit.MTBL_UP,
+				Trigger = new MTBAxisTrigger(MTBAxisTriggerMode.MTBATM_IN | MTBAxisTriggerMode.MTBATM_OUT | MTBAxisTriggerMode.MTBATM_OUTW, 16)
+			};
+		}
+
+		private static MTBStageAxis StageAxis(string id, string name, double max)
+		{
+			return new MTBStageAxis(id, name, Micrometres, 0, max, max / 2, 0.1, 0.5, MicrometresPerSecond, 1, 10000, 0.1,
+				new MTBSetting(MicrometresPerSecond, 1, 10000, 5000));
+		}
+
+		/// <summary>
+		/// A stage's axes are components of the device too.
+		/// </summary>
 		internal static MTBDevice[] Devices()
 		{
+			MTBStageAxis stageX = StageAxis("MTBStageAxisX", "Stage X", 100000);
+			MTBStageAxis stageY = StageAxis("MTBStageAxisY", "Stage Y", 75000);
 			return new MTBDevice[]
 			{
 				new MTBDevice("Stand", "2.1.0", "2026-03-02", "3842000123",
+					Focus(),
+					new MTBStage("MTBStage", "Stage", stageX, stageY),
+					stageX,
+					stageY,
+					new MTBServo("MTBTLFieldStop", "TL field stop", MTBMotorization.MTBMotorizationMotorized,
+						new MTBUnits(new[] { "%", "mm" }, new[] { 1, 0.25 }), 0, 100, 50, 0.5, 1,
+						new MTBUnits(new[] { "%/s", "mm/s" }, new[] { 1, 0.25 }), 1, 50),
 					new MTBObjectiveChanger("MTBObjectiveChanger", "Objective changer",
 						new MTBObjective(5, 0.15, MTBObjectiveImmersionTypes.Air, 13.6),
 						new MTBObjective(10, 0.3, MTBObjectiveImmersionTypes.Air, 5.2),

@@ -29,6 +29,7 @@ namespace ZENLELIO.MTB.Api
 	public delegate void MTBContinualSpeedAccelerationChangedHandler(Hashtable accelerations);
 	public delegate void MTBAxisTriggerModeChangedHandler(MTBAxisTriggerMode triggerMode);
 	public delegate void MTBStagePositionSettledHandler(Hashtable xPositions, Hashtable yPositions);
+	public delegate void MTBStageMeasurementDistanceChangedHandler(Hashtable distances);
 	public delegate void MTBChangerPositionChangedHandler(short position);
 	public delegate void MTBChangerTargetPositionChangedHandler(short position);
 	public delegate void MTBChangerPositionSettledHandler(short position);

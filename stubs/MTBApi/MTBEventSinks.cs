@@ -1,20 +1,29 @@
 // Stand-in for the microscope server's client API (namespace ZENLELIO.MTB.Api): the event sinks.
 // A sink is advised to one object and receives the events that object raises; the real server
 // and its API assembly control a device and cannot be had here.
+using System;
 using System.Collections;
+using System.Threading;
 
 namespace ZENLELIO.MTB.Api
 {
 	/// <summary>
 	/// What every sink shares: the client ID, and Advise/Unadvise, which add the sink to the
-	/// object's list of receivers and take it off again.
+	/// object's list of receivers and take it off again. Like a COM sink, a sink lives on the
+	/// thread that advised it: an event raised by a command from another thread (a stress run,
+	/// say) is handed to that thread, and the command waits until it has been handled.
 	/// </summary>
-	public abstract class MTBEventSink<T> where T : class
+	public abstract class MTBEventSink<T> : IMTBEventDelivery where T : class
 	{
+		private SynchronizationContext m_Context;
+		private int m_Thread;
+
 		public string ClientID { get; set; }
 
 		public void Advise(T source)
 		{
+			m_Context = SynchronizationContext.Current;
+			m_Thread = Thread.CurrentThread.ManagedThreadId;
 			((MTBEventSource)(object)source).Advise(this);
 		}
 
@@ -23,6 +32,19 @@ namespace ZENLELIO.MTB.Api
 			if (source != null)
 				((MTBEventSource)(object)source).Unadvise(this);
 		}
+
+		void IMTBEventDelivery.Deliver(Action raise)
+		{
+			if (m_Context == null || Thread.CurrentThread.ManagedThreadId == m_Thread)
+				raise();
+			else
+				m_Context.Send(state => raise(), null);
+		}
+	}
+
+	internal interface IMTBEventDelivery
+	{
+		void Deliver(Action raise);
 	}
 
 	public class MTBRootEventSink : MTBEventSink<IMTBRoot>
@@ -107,8 +129,10 @@ namespace ZENLELIO.MTB.Api
 	public class MTBStageEventSink : MTBEventSink<IMTBStage>
 	{
 		public event MTBStagePositionSettledHandler MTBPositionSettledEvent;
+		public event MTBStageMeasurementDistanceChangedHandler MTBMeasurementDistanceChangedEvent;
 
 		internal void PositionSettled(Hashtable xPositions, Hashtable yPositions) { if (MTBPositionSettledEvent != null) MTBPositionSettledEvent(xPositions, yPositions); }
+		internal void MeasurementDistanceChanged(Hashtable distances) { if (MTBMeasurementDistanceChangedEvent != null) MTBMeasurementDistanceChangedEvent(distances); }
 	}
 
 	public class MTBChangerEventSink : MTBEventSink<IMTBChanger>
