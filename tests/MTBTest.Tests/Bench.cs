@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -12,10 +13,16 @@ namespace MTBTest.Tests
 	/// </summary>
 	public abstract class Bench : IDisposable
 	{
-		protected readonly MTBTestForm m_Form = new MTBTestForm();
+		protected readonly MTBTestForm m_Form;
 
+		/// <summary>
+		/// The test's thread is the window's thread, with the synchronization context that
+		/// Application.Run gives the program's.
+		/// </summary>
 		protected Bench()
 		{
+			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+			m_Form = new MTBTestForm();
 			m_Form.Show();
 		}
 

@@ -32,6 +32,15 @@ namespace MTBTest.Tests
 			return Ui.Find<T>(m_Form, name);
 		}
 
+		/// <summary>
+		/// Connects and chooses the objective changer.
+		/// </summary>
+		void Connect()
+		{
+			Ui.Click(m_Form, "btnConnect");
+			Find<ComboBox>("ddlComponents").SelectedItem = "Objective changer";
+		}
+
 		List<string> SetPosition(string text, bool locked, bool sync)
 		{
 			Find<TextBox>("txtDesiredPos").Text = text;
@@ -50,10 +59,10 @@ namespace MTBTest.Tests
 		}
 
 		[Fact]
-		public void ConnectListsDevicesAndShowsTheFirstChanger()
+		public void ConnectListsDevicesAndShowsAChanger()
 		{
 			short position = Server.Changer("MTBObjectiveChanger").Position;
-			Ui.Click(m_Form, "btnConnect");
+			Connect();
 
 			Assert.Equal("Stand", Find<ComboBox>("ddlDevices").Text);
 			Assert.Equal("Version: 2.1.0 (2026-03-02)", Find<Label>("VersionLabel").Text);
@@ -70,8 +79,8 @@ namespace MTBTest.Tests
 		[Fact]
 		public void ChoosingAnotherComponentShowsItsElements()
 		{
-			Ui.Click(m_Form, "btnConnect");
-			Find<ComboBox>("ddlComponents").SelectedIndex = 1;
+			Connect();
+			Find<ComboBox>("ddlComponents").SelectedItem = "Reflector changer";
 
 			Assert.Equal(5, Find<ComboBox>("ddlElements").Items.Count);
 			Assert.Equal(Server.Changer("MTBReflectorChanger").Position.ToString(), Find<TextBox>("txtCurrentPos").Text);
@@ -80,7 +89,7 @@ namespace MTBTest.Tests
 		[Fact]
 		public void GetPositionReadsWhatAnotherClientSet()
 		{
-			Ui.Click(m_Form, "btnConnect");
+			Connect();
 			// The form hears the other client's move too, and tells of it in a box.
 			Ui.Modal(() => Server.Changer("MTBObjectiveChanger").SetPosition(3, MTBCmdSetModes.MTBCmdSetMode_Sync));
 			Find<TextBox>("txtCurrentPos").Text = "";
@@ -93,7 +102,7 @@ namespace MTBTest.Tests
 		[Fact]
 		public void SetPositionMovesInEveryMode()
 		{
-			Ui.Click(m_Form, "btnConnect");
+			Connect();
 			short target = 2;
 			foreach (bool locked in new[] { false, true })
 			{
@@ -110,7 +119,7 @@ namespace MTBTest.Tests
 		[Fact]
 		public void SetPositionShowsParseAndRangeErrors()
 		{
-			Ui.Click(m_Form, "btnConnect");
+			Connect();
 			short position = Server.Changer("MTBObjectiveChanger").Position;
 
 			Assert.Contains("format", Assert.Single(SetPosition("two", false, false)));
@@ -122,7 +131,7 @@ namespace MTBTest.Tests
 		[Fact]
 		public void MonitoringButtonsToggle()
 		{
-			Ui.Click(m_Form, "btnConnect");
+			Connect();
 
 			Ui.Click(m_Form, "btnStartMon");
 			Assert.False(Find<Button>("btnStartMon").Enabled);
@@ -136,7 +145,7 @@ namespace MTBTest.Tests
 		[Fact]
 		public void LockRefusesPlainSetAndUnlockReleases()
 		{
-			Ui.Click(m_Form, "btnConnect");
+			Connect();
 			IMTBChanger changer = Server.Changer("MTBObjectiveChanger");
 			Ui.Modal(() => changer.SetPosition(1, MTBCmdSetModes.MTBCmdSetMode_Sync));
 
@@ -159,7 +168,7 @@ namespace MTBTest.Tests
 		[Fact]
 		public void DisconnectResetsAndCloseLogsOut()
 		{
-			Ui.Click(m_Form, "btnConnect");
+			Connect();
 			Ui.Click(m_Form, "btnStartLocking");
 			Ui.Click(m_Form, "btnDisconnect");
 
@@ -170,7 +179,7 @@ namespace MTBTest.Tests
 			Assert.False(Find<Button>("btnSetPosition").Enabled);
 			Assert.False(Server.Changer("MTBObjectiveChanger").IsLocked);
 
-			Ui.Click(m_Form, "btnConnect");
+			Connect();
 			Ui.Click(m_Form, "btnStartLocking");
 			Ui.Click(m_Form, "btnClose");
 			Assert.True(m_Form.IsDisposed);

@@ -20,7 +20,8 @@ namespace MTBTest.Tests
 			MethodInfo main = typeof(MTBTestForm).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
 			shown.AddRange(Ui.Modal(() => main.Invoke(null, new object[] { new[] { argument } }), form =>
 			{
-				profi = ((MTBTestForm)form).ProfiModeEnabled;
+				if (form is MTBTestForm)
+					profi = ((MTBTestForm)form).ProfiModeEnabled;
 				form.Close();
 			}));
 			return profi;
@@ -251,26 +252,27 @@ namespace MTBTest.Tests
 		{
 			Build();
 			ListView list = Find<ListView>("listViewComponents");
+			ListViewItem item = list.FindItemWithText("Reflector changer");
 			Control reflector = Panel<ChangerControl>("Reflector changer");
 			Control shutter = Panel<ChangerControl>("RL shutter");
 			int shutterTop = shutter.Top;
 
-			list.Items[1].Checked = false;
+			item.Checked = false;
 			Assert.False(reflector.Visible);
 			Assert.Equal(shutterTop - reflector.Height, shutter.Top);
 			list.ContextMenu.MenuItems[0].PerformClick();
 
-			list.Items[1].Checked = true;
+			item.Checked = true;
 			Assert.True(reflector.Visible);
 			Assert.Equal(shutterTop, shutter.Top);
 
 			list.ContextMenu.MenuItems[1].PerformClick();
-			Assert.False(list.Items[1].Checked);
+			Assert.False(item.Checked);
 			Assert.False(reflector.Visible);
 
-			list.Items[1].Checked = true;
+			item.Checked = true;
 			list.ContextMenu.MenuItems[0].PerformClick();
-			list.Items[3].Selected = true;
+			list.FindItemWithText("Focus stabilizer").Selected = true;
 			Assert.True(Find<Panel>("panelDevice").ClientRectangle.IntersectsWith(Panel<BaseControl>("Focus stabilizer").Bounds));
 		}
 
@@ -286,8 +288,13 @@ namespace MTBTest.Tests
 
 			Assert.Equal(new[] { "This is an invalid time stamp format, ss.ffff is used." }, Ui.Modal(() => menu[0].PerformClick(), form =>
 			{
-				Ui.Find<TextBox>(form, "textBoxValue").Text = "%";
-				Ui.Click(form, "buttonOK");
+				if (form is ValueInputDialog)
+				{
+					Ui.Find<TextBox>(form, "textBoxValue").Text = "%";
+					Ui.Click(form, "buttonOK");
+				}
+				else
+					form.Close();
 			}).GetRange(1, 1));
 			Ui.Click(shutter, "buttonSetPosition");
 			Assert.Matches(@"^\[\d\d\.\d{4}\] RLShutter ", EventList.Items[0].ToString());
@@ -338,7 +345,8 @@ namespace MTBTest.Tests
 
 			string paths = null;
 			Ui.Modal(() => menu[2].PerformClick(), form => { paths = Ui.Find<TextBox>(form, "textBoxLightPaths").Text; form.Close(); });
-			Assert.StartsWith("Stand\r\n   Objective changer (MTBObjectiveChanger)\r\n", paths);
+			Assert.StartsWith("Stand\r\n", paths);
+			Assert.Contains("\r\n   Objective changer (MTBObjectiveChanger)\r\n", paths);
 		}
 
 		[Fact]

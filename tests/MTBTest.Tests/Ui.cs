@@ -14,11 +14,52 @@ namespace MTBTest.Tests
 	/// </summary>
 	static class Ui
 	{
+		/// <summary>
+		/// The control of that name nearest to root, so that a panel's own button is found before
+		/// a button of the same name in a panel inside it.
+		/// </summary>
 		public static T Find<T>(Control root, string name) where T : Control
 		{
-			Control[] found = root.Controls.Find(name, true);
-			Assert.True(found.Length > 0, "no control " + name);
-			return (T)found[0];
+			Queue<Control> queue = new Queue<Control>();
+			queue.Enqueue(root);
+			while (queue.Count > 0)
+			{
+				foreach (Control child in queue.Dequeue().Controls)
+				{
+					if (child.Name == name)
+						return (T)child;
+					queue.Enqueue(child);
+				}
+			}
+			throw new InvalidOperationException("no control " + name);
+		}
+
+		/// <summary>
+		/// Raises an event of a control as the user's mouse or keyboard would, through its On...
+		/// method.
+		/// </summary>
+		public static void Raise(Control control, string method, EventArgs e)
+		{
+			control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
+		}
+
+		public static MouseEventArgs Mouse(int x, int y)
+		{
+			return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+		}
+
+		/// <summary>
+		/// Presses the button of a message box or dialog that has the given text.
+		/// </summary>
+		public static void Press(Form form, string text)
+		{
+			foreach (Control c in form.Controls)
+				if (c is Button && c.Text == text)
+				{
+					((Button)c).PerformClick();
+					return;
+				}
+			throw new InvalidOperationException("no button " + text);
 		}
 
 		/// <summary>
@@ -34,8 +75,8 @@ namespace MTBTest.Tests
 		}
 
 		/// <summary>
-		/// Runs the action and answers every window it opens: a message box is closed, any other
-		/// window is handed to answer, which must close it, or closed when there is no answer.
+		/// Runs the action and answers every window it opens: each is handed to answer, which must
+		/// close it, or closed when there is no answer.
 		/// Returns the text of each: a message box's message, else the caption.
 		/// </summary>
 		public static List<string> Modal(Action action, Action<Form> answer = null)
@@ -53,7 +94,7 @@ namespace MTBTest.Tests
 					known.Add(form);
 					FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 					shown.Add(text != null ? (string)text.GetValue(form) : form.Text);
-					if (answer != null && text == null)
+					if (answer != null)
 						answer(form);
 					else
 						form.Close();
