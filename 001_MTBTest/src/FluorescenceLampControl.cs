@@ -428,6 +428,7 @@ public class FluorescenceLampControl : BaseControl
             this.buttonOperatingHours.Size = new System.Drawing.Size(32, 23);
             this.buttonOperatingHours.TabIndex = 27;
             this.buttonOperatingHours.Text = "Get";
+            this.buttonOperatingHours.Click += new System.EventHandler(this.buttonOperatingHours_Click);
             // 
             // textBoxOperatingHours
             // 
@@ -850,6 +851,17 @@ public class FluorescenceLampControl : BaseControl
 	}
 
     
+    /// <summary>
+    /// Get button event for the operating hours.
+    /// </summary>
+    /// <param name="sender">Sender object</param>
+    /// <param name="e">Event object</param>
+    private void buttonOperatingHours_Click(object sender, System.EventArgs e)
+    {
+        textBoxOperatingHours.Text = m_Lamp.GetLampHours().ToString();
+    }
+
+
     /// <summary>
     /// Get button event for level 1.
     /// </summary>

@@ -145,6 +145,8 @@ namespace MTBTest
 			labelDuration.Top += height;
 			textBoxDuration.Top += height;
 			textBoxDuration.TabIndex = numberOfLEDs;
+			buttonOK.TabIndex = numberOfLEDs + 1;
+			buttonCancel.TabIndex = numberOfLEDs + 2;
 			ClientSize = new Size(ClientSize.Width, ClientSize.Height + height);
 		}
 

@@ -7,6 +7,7 @@ namespace ZENLELIO.MTB.Api
 	{
 		private static readonly MTBUnits Micrometres = new MTBUnits(new[] { "\u00b5m", "mm" }, new[] { 1, 0.001 });
 		private static readonly MTBUnits MicrometresPerSecond = new MTBUnits(new[] { "\u00b5m/s", "mm/s" }, new[] { 1, 0.001 });
+		private static readonly MTBUnits Percent = new MTBUnits(new[] { "%" }, new[] { 1.0 });
 		private static readonly MTBUnits MicrometresPerSecondSquared = new MTBUnits(new[] { "\u00b5m/s\u00b2", "mm/s\u00b2" }, new[] { 1, 0.001 });
 
 		/// <summary>
@@ -33,12 +34,16 @@ namespace ZENLELIO.MTB.Api
 		}
 
 		/// <summary>
-		/// A stage's axes are components of the device too.
+		/// A stage's axes, and the LEDs of their controller, are components of the device too.
 		/// </summary>
 		internal static MTBDevice[] Devices()
 		{
 			MTBStageAxis stageX = StageAxis("MTBStageAxisX", "Stage X", 100000);
 			MTBStageAxis stageY = StageAxis("MTBStageAxisY", "Stage Y", 75000);
+			MTBFluorescenceLED led1 = new MTBFluorescenceLED("MTBLED1", "LED 1", Percent, 385, "Ex 385/30", 370, 400);
+			MTBFluorescenceLED led2 = new MTBFluorescenceLED("MTBLED2", "LED 2", Percent, 470, "Ex 470/40", 450, 490);
+			MTBFluorescenceLED led3 = new MTBFluorescenceLED("MTBLED3", "LED 3", Percent, 555, "Ex 555/30", 540, 570);
+			MTBFluorescenceLED led4 = new MTBFluorescenceLED("MTBLED4", "LED 4", Percent, 625, "Ex 625/30", 610, 640);
 			return new MTBDevice[]
 			{
 				new MTBDevice("Stand", "2.1.0", "2026-03-02", "3842000123",
@@ -46,6 +51,13 @@ namespace ZENLELIO.MTB.Api
 					new MTBStage("MTBStage", "Stage", stageX, stageY),
 					stageX,
 					stageY,
+					new MTBLamp("MTBTLHalogenLamp", "TL halogen lamp", "TL", new MTBUnits(new[] { "%", "V" }, new[] { 1, 0.12 }), 100, 30)
+					{
+						Has3200K = true,
+						HasOnOff = true,
+						HasRemote = true
+					},
+					new MTBFluorescenceLamp("MTBFluoLamp", "Fluorescence lamp", Percent, 100, 50, 1234.5),
 					new MTBServo("MTBTLFieldStop", "TL field stop", MTBMotorization.MTBMotorizationMotorized,
 						new MTBUnits(new[] { "%", "mm" }, new[] { 1, 0.25 }), 0, 100, 50, 0.5, 1,
 						new MTBUnits(new[] { "%/s", "mm/s" }, new[] { 1, 0.25 }), 1, 50),
@@ -64,7 +76,15 @@ namespace ZENLELIO.MTB.Api
 						new MTBReflector("DAPI/GFP", new MTBReflectorWavelengthArea(335, 383, 395, 420, 470),
 							new MTBReflectorWavelengthArea(450, 490, 495, 500, 550))),
 					new MTBShutter("MTBRLShutter", "RL shutter"),
-					new MTBFocusStabilizer("MTBFocusStabilizer", "Focus stabilizer"))
+					new MTBFocusStabilizer("MTBFocusStabilizer", "Focus stabilizer")),
+				new MTBDevice("LED", "1.4.2", "2025-11-20", "3842100456",
+					new MTBFluorescenceLEDControl("MTBFLLEDController", "FL LED controller", led1, led2, led3, led4),
+					led1,
+					led2,
+					led3,
+					led4,
+					new MTBFluorescenceLEDShutter("MTBFLLEDShutter", "FL LED shutter"),
+					new MTBBeamCombiner("MTBFLLEDCombiner12", "Beam combiner", 505))
 			};
 		}
 	}
