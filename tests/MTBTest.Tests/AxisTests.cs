@@ -228,20 +228,6 @@ namespace MTBTest.Tests
 			Assert.Equal(new[] { "The value 5 is outside the range 0..4." }, Ui.Modal(() => Set(focus, "textBoxTriggerStepNumber", "5", "buttonSetTrigStepNumber")));
 		}
 
-		/// <summary>
-		/// Lets the window process what other threads asked of it until the condition holds.
-		/// </summary>
-		static void WaitFor(Func<bool> condition)
-		{
-			DateTime end = DateTime.Now.AddSeconds(10);
-			while (!condition() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
-			Assert.True(condition());
-		}
-
 		[Fact]
 		public void StageGetsSetsMovesAndMeasures()
 		{
@@ -372,19 +358,8 @@ namespace MTBTest.Tests
 		{
 			m_Form.ProfiModeEnabled = true;
 			Build();
-			foreach (BaseControl panel in new BaseControl[] { Focus, Panel<ServoControl>("TL field stop") })
-			{
-				Ui.Click(panel, "m_CheckBoxEnableEventLogging");
-				Set(panel, "textBoxDesiredPos", "10", "buttonSetPosition");
-				int logged = EventList.Items.Count;
-				Assert.Contains(EventList.Items.Cast(), line => line.Contains("PositionSettled"));
-
-				// The stress run moves from its own thread until it is stopped.
-				Ui.Modal(() => Ui.Click(panel, "buttonStress"), box => Ui.Press(box, "Yes"));
-				WaitFor(() => EventList.Items.Count > logged + 20);
-				Ui.Click(panel, "buttonStress");
-				Assert.False(Ui.Find<CheckBox>(panel, "buttonStress").Checked);
-			}
+			StressRunsAndStops(Focus, "10");
+			StressRunsAndStops(Panel<ServoControl>("TL field stop"), "10");
 		}
 
 		/// <summary>

@@ -65,6 +65,39 @@ namespace MTBTest.Tests
 			throw new InvalidOperationException("no panel " + caption);
 		}
 
+		/// <summary>
+		/// Lets the window process what other threads asked of it until the condition holds.
+		/// </summary>
+		protected static void WaitFor(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(10);
+			while (!condition() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
+			Assert.True(condition());
+		}
+
+		/// <summary>
+		/// With the panel's event logging on, a set position is logged; the stress run, once
+		/// confirmed, moves from its own thread, logging as it goes, until it is stopped.
+		/// </summary>
+		protected void StressRunsAndStops(BaseControl panel, string position)
+		{
+			Ui.Click(panel, "m_CheckBoxEnableEventLogging");
+			Ui.Find<TextBox>(panel, "textBoxDesiredPos").Text = position;
+			Ui.Click(panel, "buttonSetPosition");
+			Assert.Contains(EventList.Items.Cast(), line => line.Contains("PositionSettled"));
+			int logged = EventList.Items.Count;
+
+			Ui.Modal(() => Ui.Click(panel, "buttonStress"), box => Ui.Press(box, "Yes"));
+			WaitFor(() => EventList.Items.Count > logged + 20);
+			Ui.Click(panel, "buttonStress");
+			Assert.False(Ui.Find<CheckBox>(panel, "buttonStress").Checked);
+			Ui.Click(panel, "m_CheckBoxEnableEventLogging");
+		}
+
 		protected ListBox EventList
 		{
 			get { return Find<ListBox>("eventsListBox"); }
