@@ -192,5 +192,7 @@ namespace ZENLELIO.MTB.Api
 		public string ID { get; private set; }
 
 		public MTBMotorization Motorization { get; private set; }
+
+		internal MTBDevice Device { get; set; }
 	}
 }

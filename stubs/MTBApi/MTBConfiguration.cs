@@ -44,9 +44,13 @@ namespace ZENLELIO.MTB.Api
 			MTBFluorescenceLED led2 = new MTBFluorescenceLED("MTBLED2", "LED 2", Percent, 470, "Ex 470/40", 450, 490);
 			MTBFluorescenceLED led3 = new MTBFluorescenceLED("MTBLED3", "LED 3", Percent, 555, "Ex 555/30", 540, 570);
 			MTBFluorescenceLED led4 = new MTBFluorescenceLED("MTBLED4", "LED 4", Percent, 625, "Ex 625/30", 610, 640);
+			MTBZoom observation = new MTBZoom("MTBZoom", "Observation zoom", new MTBUnits(new[] { "x" }, new[] { 1.0 }), 0.5, 4, 1, new MTBUnits(new[] { "x/s" }, new[] { 1.0 }), 1);
+			MTBZoom illumination = new MTBZoom("MTBLightZoom", "Illumination zoom", new MTBUnits(new[] { "x" }, new[] { 1.0 }), 0.5, 4, 1, new MTBUnits(new[] { "x/s" }, new[] { 1.0 }), 1);
+			MTBUnits degrees = new MTBUnits(new[] { "\u00b0", "%" }, new[] { 1, 100.0 / 360 });
 			return new MTBDevice[]
 			{
 				new MTBDevice("Stand", "2.1.0", "2026-03-02", "3842000123",
+					new MTBMicroscopeManager("MTBMicroscopeManager", "Microscope manager", "Snap", "Live", "Light", "Save"),
 					Focus(),
 					new MTBStage("MTBStage", "Stage", stageX, stageY),
 					stageX,
@@ -76,7 +80,14 @@ namespace ZENLELIO.MTB.Api
 						new MTBReflector("DAPI/GFP", new MTBReflectorWavelengthArea(335, 383, 395, 420, 470),
 							new MTBReflectorWavelengthArea(450, 490, 495, 500, 550))),
 					new MTBShutter("MTBRLShutter", "RL shutter"),
-					new MTBFocusStabilizer("MTBFocusStabilizer", "Focus stabilizer")),
+					new MTBFocusStabilizer("MTBFocusStabilizer", "Focus stabilizer"),
+					new MTBApoTome("MTBRLApoTome", "ApoTome", 35,
+						new MTBApoTomeServo("MTBApoTomeFocus", "ApoTome focus", Micrometres, 1000, MicrometresPerSecond, 500, 8),
+						new MTBApoTomeServo("MTBApoTomePhase", "ApoTome phase", degrees, 360, new MTBUnits(new[] { "\u00b0/s", "%/s" }, new[] { 1, 100.0 / 360 }), 720, 8)),
+					new MTBCoupledZoom("MTBCoupledZoom", "Coupled zoom", observation, illumination),
+					observation,
+					illumination,
+					new MTBCSUSpinningDisk("MTBCSUDiskSpeed", "CSU disk speed", new MTBUnits(new[] { "rpm", "Hz" }, new[] { 1, 1.0 / 60 }), 1500, 5000, 3000)),
 				new MTBDevice("LED", "1.4.2", "2025-11-20", "3842100456",
 					new MTBFluorescenceLEDControl("MTBFLLEDController", "FL LED controller", led1, led2, led3, led4),
 					led1,

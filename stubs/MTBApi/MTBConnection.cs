@@ -131,6 +131,8 @@ namespace ZENLELIO.MTB.Api
 			m_Date = date;
 			m_SerialNumber = serialNumber;
 			Components = components;
+			foreach (MTBComponent comp in components)
+				comp.Device = this;
 		}
 
 		internal MTBComponent[] Components { get; private set; }

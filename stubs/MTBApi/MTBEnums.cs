@@ -15,8 +15,8 @@ namespace ZENLELIO.MTB.Api
 	[Flags] public enum MTBCalibrationModes { MTBC_NONE = 0, MTBC_CURRENT = 1, MTBC_LOWER = 2, MTBC_UPPER = 4 }
 	[Flags] public enum MTBAxisTriggerMode { MTBATM_OFF = 0, MTBATM_IN = 1, MTBATM_OUT = 2, MTBATM_OUTW = 4 }
 	public enum MTBLoadWorkPosition { MTBLW_LOAD = 1, MTBLW_WORK = 2 }
-	[Flags] public enum MTBLightManagerModes { LM_Off = 0 }
-	[Flags] public enum MTBContrastManagerModes { CM_Off = 1, CM_Calibration = 2 }
+	[Flags] public enum MTBLightManagerModes { LM_Off = 0, LM_On = 1 }
+	[Flags] public enum MTBContrastManagerModes { CM_Off = 1, CM_Calibration = 2, CM_On = 4 }
 	[Flags] public enum MTBContrastManagerContrastMethods { MTBMF_BF = 0x1, MTBMF_DF = 0x2, MTBMF_PH = 0x4, MTBMF_DIC = 0x8,
 														   MTBMF_FL = 0x200, MTBMF_CombineMethods = 0x4000 }
 	public enum MTBApoTomeHWTriggerCondition { Rising = 0, Falling = 1 }
