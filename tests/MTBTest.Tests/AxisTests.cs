@@ -358,8 +358,8 @@ namespace MTBTest.Tests
 		{
 			m_Form.ProfiModeEnabled = true;
 			Build();
-			StressRunsAndStops(Focus, "10");
-			StressRunsAndStops(Panel<ServoControl>("TL field stop"), "10");
+			StressRunsAndStops(Focus, "textBoxDesiredPos", "10", "buttonSetPosition");
+			StressRunsAndStops(Panel<ServoControl>("TL field stop"), "textBoxDesiredPos", "10", "buttonSetPosition");
 		}
 
 		/// <summary>

@@ -83,15 +83,15 @@ namespace MTBTest.Tests
 		/// With the panel's event logging on, a set position is logged; the stress run, once
 		/// confirmed, moves from its own thread, logging as it goes, until it is stopped.
 		/// </summary>
-		protected void StressRunsAndStops(BaseControl panel, string position)
+		protected void StressRunsAndStops(BaseControl panel, string box, string position, string button)
 		{
 			Ui.Click(panel, "m_CheckBoxEnableEventLogging");
-			Ui.Find<TextBox>(panel, "textBoxDesiredPos").Text = position;
-			Ui.Click(panel, "buttonSetPosition");
+			Ui.Find<TextBox>(panel, box).Text = position;
+			Ui.Click(panel, button);
 			Assert.Contains(EventList.Items.Cast(), line => line.Contains("PositionSettled"));
 			int logged = EventList.Items.Count;
 
-			Ui.Modal(() => Ui.Click(panel, "buttonStress"), box => Ui.Press(box, "Yes"));
+			Ui.Modal(() => Ui.Click(panel, "buttonStress"), question => Ui.Press(question, "Yes"));
 			WaitFor(() => EventList.Items.Count > logged + 20);
 			Ui.Click(panel, "buttonStress");
 			Assert.False(Ui.Find<CheckBox>(panel, "buttonStress").Checked);

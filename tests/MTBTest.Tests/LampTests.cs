@@ -242,8 +242,8 @@ namespace MTBTest.Tests
 		{
 			m_Form.ProfiModeEnabled = true;
 			Build();
-			StressRunsAndStops(Panel<LampControl>("TL halogen lamp (TL)"), "10");
-			StressRunsAndStops(Panel<FluorescenceLampControl>("Fluorescence lamp"), "10");
+			StressRunsAndStops(Panel<LampControl>("TL halogen lamp (TL)"), "textBoxDesiredPos", "10", "buttonSetPosition");
+			StressRunsAndStops(Panel<FluorescenceLampControl>("Fluorescence lamp"), "textBoxDesiredPos", "10", "buttonSetPosition");
 		}
 	}
 }
