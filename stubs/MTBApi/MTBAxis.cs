@@ -49,7 +49,7 @@ namespace ZENLELIO.MTB.Api
 			}
 		}
 
-		public double StepWidth(string unit) { return Units.FromBase(m_StepWidth, unit); }
+		public double StepWidth(string unit) { return Units.Span(m_StepWidth, unit); }
 
 		#region Range and software limits
 

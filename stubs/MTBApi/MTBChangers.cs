@@ -2,6 +2,7 @@
 // their elements. Positions are 1-based; element i stands at position i + 1. The real server and
 // its API assembly control a device and cannot be had here.
 using System;
+using System.Collections.Generic;
 
 namespace ZENLELIO.MTB.Api
 {
@@ -31,6 +32,8 @@ namespace ZENLELIO.MTB.Api
 		}
 
 		internal MTBObjectiveImmersionTypes Immersion { get; private set; }
+		internal double Magnification { get { return m_Magnification; } }
+		internal double NumericalAperture { get { return m_NumericalAperture; } }
 
 		public void GetInformations(out double magnification, out double numericalAperture, out MTBObjectiveImmersionTypes immersion, out MTBContrastTypes contrast, out double workingDistance, out MTBObjectiveFeatures features)
 		{
@@ -133,13 +136,16 @@ namespace ZENLELIO.MTB.Api
 	}
 
 	/// <summary>
-	/// The oil stop is active while an oil objective is in the light path.
+	/// The oil stop is active while an oil objective is in the light path. The ports that look
+	/// through the objective are told when it changes.
 	/// </summary>
 	internal class MTBObjectiveChanger : MTBChanger, IMTBObjectiveChanger
 	{
 		internal MTBObjectiveChanger(string id, string name, params MTBObjective[] objectives) : base(id, name, objectives)
 		{
 		}
+
+		internal List<MTBMagnificationPort> Ports { get; } = new List<MTBMagnificationPort>();
 
 		public bool HasOilStop { get { return true; } }
 
@@ -151,6 +157,8 @@ namespace ZENLELIO.MTB.Api
 			base.MoveTo(position);
 			if (OilStopActive != oilStop)
 				Raise<MTBObjectiveChangerEventSink>(s => s.OilStopChanged(!oilStop));
+			foreach (MTBMagnificationPort port in Ports)
+				port.ObjectiveChanged();
 		}
 	}
 

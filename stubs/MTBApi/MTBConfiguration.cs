@@ -8,6 +8,7 @@ namespace ZENLELIO.MTB.Api
 		private static readonly MTBUnits Micrometres = new MTBUnits(new[] { "\u00b5m", "mm" }, new[] { 1, 0.001 });
 		private static readonly MTBUnits MicrometresPerSecond = new MTBUnits(new[] { "\u00b5m/s", "mm/s" }, new[] { 1, 0.001 });
 		private static readonly MTBUnits Percent = new MTBUnits(new[] { "%" }, new[] { 1.0 });
+		private static readonly MTBUnits Celsius = new MTBUnits(new[] { "\u00b0C", "\u00b0F" }, new[] { 1, 1.8 }, new[] { 0, 32.0 });
 		private static readonly MTBUnits MicrometresPerSecondSquared = new MTBUnits(new[] { "\u00b5m/s\u00b2", "mm/s\u00b2" }, new[] { 1, 0.001 });
 
 		/// <summary>
@@ -34,7 +35,8 @@ namespace ZENLELIO.MTB.Api
 		}
 
 		/// <summary>
-		/// A stage's axes, and the LEDs of their controller, are components of the device too.
+		/// A stage's axes, the zooms of the coupled zoom and the LEDs of their controller are
+		/// components of the device too. The humidity sensor is not connected.
 		/// </summary>
 		internal static MTBDevice[] Devices()
 		{
@@ -46,6 +48,13 @@ namespace ZENLELIO.MTB.Api
 			MTBFluorescenceLED led4 = new MTBFluorescenceLED("MTBLED4", "LED 4", Percent, 625, "Ex 625/30", 610, 640);
 			MTBZoom observation = new MTBZoom("MTBZoom", "Observation zoom", new MTBUnits(new[] { "x" }, new[] { 1.0 }), 0.5, 4, 1, new MTBUnits(new[] { "x/s" }, new[] { 1.0 }), 1);
 			MTBZoom illumination = new MTBZoom("MTBLightZoom", "Illumination zoom", new MTBUnits(new[] { "x" }, new[] { 1.0 }), 0.5, 4, 1, new MTBUnits(new[] { "x/s" }, new[] { 1.0 }), 1);
+			MTBObjectiveChanger objectives = new MTBObjectiveChanger("MTBObjectiveChanger", "Objective changer",
+				new MTBObjective(5, 0.15, MTBObjectiveImmersionTypes.Air, 13.6),
+				new MTBObjective(10, 0.3, MTBObjectiveImmersionTypes.Air, 5.2),
+				new MTBObjective(20, 0.5, MTBObjectiveImmersionTypes.Air, 2.0),
+				new MTBObjective(40, 0.75, MTBObjectiveImmersionTypes.Air, 0.71),
+				new MTBObjective(63, 1.4, MTBObjectiveImmersionTypes.Oil, 0.19),
+				new MTBObjective(100, 1.3, MTBObjectiveImmersionTypes.Oil, 0.2));
 			MTBUnits degrees = new MTBUnits(new[] { "\u00b0", "%" }, new[] { 1, 100.0 / 360 });
 			return new MTBDevice[]
 			{
@@ -65,13 +74,7 @@ namespace ZENLELIO.MTB.Api
 					new MTBServo("MTBTLFieldStop", "TL field stop", MTBMotorization.MTBMotorizationMotorized,
 						new MTBUnits(new[] { "%", "mm" }, new[] { 1, 0.25 }), 0, 100, 50, 0.5, 1,
 						new MTBUnits(new[] { "%/s", "mm/s" }, new[] { 1, 0.25 }), 1, 50),
-					new MTBObjectiveChanger("MTBObjectiveChanger", "Objective changer",
-						new MTBObjective(5, 0.15, MTBObjectiveImmersionTypes.Air, 13.6),
-						new MTBObjective(10, 0.3, MTBObjectiveImmersionTypes.Air, 5.2),
-						new MTBObjective(20, 0.5, MTBObjectiveImmersionTypes.Air, 2.0),
-						new MTBObjective(40, 0.75, MTBObjectiveImmersionTypes.Air, 0.71),
-						new MTBObjective(63, 1.4, MTBObjectiveImmersionTypes.Oil, 0.19),
-						new MTBObjective(100, 1.3, MTBObjectiveImmersionTypes.Oil, 0.2)),
+					objectives,
 					new MTBReflectorChanger("MTBReflectorChanger", "Reflector changer",
 						new MTBReflector("Empty"),
 						new MTBReflector("DAPI", new MTBReflectorWavelengthArea(335, 383, 395, 420, 470)),
@@ -80,6 +83,9 @@ namespace ZENLELIO.MTB.Api
 						new MTBReflector("DAPI/GFP", new MTBReflectorWavelengthArea(335, 383, 395, 420, 470),
 							new MTBReflectorWavelengthArea(450, 490, 495, 500, 550))),
 					new MTBShutter("MTBRLShutter", "RL shutter"),
+					new MTBEyepiece("MTBEyePiece", "Eyepiece", 10, 23, objectives),
+					new MTBCameraAdapter("MTBCameraAdapter", "Camera adapter", 0.63, "CAM-0451", objectives),
+					new MTBDigiport("MTBCameraPort", "Camera port", 1, "CAM-0452", 160, objectives),
 					new MTBFocusStabilizer("MTBFocusStabilizer", "Focus stabilizer"),
 					new MTBApoTome("MTBRLApoTome", "ApoTome", 35,
 						new MTBApoTomeServo("MTBApoTomeFocus", "ApoTome focus", Micrometres, 1000, MicrometresPerSecond, 500, 8),
@@ -95,7 +101,12 @@ namespace ZENLELIO.MTB.Api
 					led3,
 					led4,
 					new MTBFluorescenceLEDShutter("MTBFLLEDShutter", "FL LED shutter"),
-					new MTBBeamCombiner("MTBFLLEDCombiner12", "Beam combiner", 505))
+					new MTBBeamCombiner("MTBFLLEDCombiner12", "Beam combiner", 505)),
+				new MTBDevice("Incubation", "3.0.1", "2024-06-11", "3842200789",
+					new MTBIncubationChannel("MTBIncubationTemperatureChannel1", "Temperature", Celsius, 20, 45, 37),
+					new MTBIncubationCO2Channel("MTBIncubationCO2Channel", "CO2", new MTBUnits(new[] { "%", "ppm" }, new[] { 1, 10000.0 }), 20, 5),
+					new MTBIncubationCirculatorChannel("MTBIncubationTemperatureChannel2", "Circulator", Celsius, 10, 50, 37),
+					new MTBIncubationSensor("MTBIncubationHumiditySensor", "Humidity", MTBMotorization.MTBMotorizationManual, Percent, 0, 100, 0, false))
 			};
 		}
 	}

@@ -9,17 +9,19 @@ namespace ZENLELIO.MTB.Api
 {
 	/// <summary>
 	/// The units of one quantity: a value in unit i is the value in the first unit times
-	/// scales[i].
+	/// scales[i], plus offsets[i] where a unit has its zero elsewhere (as °F has).
 	/// </summary>
 	internal class MTBUnits
 	{
 		private readonly string[] m_Names;
 		private readonly double[] m_Scales;
+		private readonly double[] m_Offsets;
 
-		internal MTBUnits(string[] names, double[] scales)
+		internal MTBUnits(string[] names, double[] scales, double[] offsets = null)
 		{
 			m_Names = names;
 			m_Scales = scales;
+			m_Offsets = offsets ?? new double[names.Length];
 		}
 
 		internal int Count { get { return m_Names.Length; } }
@@ -29,22 +31,32 @@ namespace ZENLELIO.MTB.Api
 			return m_Names[index];
 		}
 
-		private double Scale(string unit)
+		private int Index(string unit)
 		{
 			int index = Array.IndexOf(m_Names, unit);
 			if (index < 0)
 				throw new ArgumentException("Unknown unit \"" + unit + "\".");
-			return m_Scales[index];
+			return index;
 		}
 
 		internal double ToBase(double value, string unit)
 		{
-			return value / Scale(unit);
+			int i = Index(unit);
+			return (value - m_Offsets[i]) / m_Scales[i];
 		}
 
 		internal double FromBase(double value, string unit)
 		{
-			return value * Scale(unit);
+			int i = Index(unit);
+			return value * m_Scales[i] + m_Offsets[i];
+		}
+
+		/// <summary>
+		/// A difference, such as a deviation, in the unit: without the unit's offset.
+		/// </summary>
+		internal double Span(double value, string unit)
+		{
+			return value * m_Scales[Index(unit)];
 		}
 
 		/// <summary>
@@ -54,7 +66,7 @@ namespace ZENLELIO.MTB.Api
 		{
 			Hashtable table = new Hashtable();
 			for (int i = 0; i < m_Names.Length; i++)
-				table[m_Names[i]] = value * m_Scales[i];
+				table[m_Names[i]] = value * m_Scales[i] + m_Offsets[i];
 			return table;
 		}
 	}
@@ -140,8 +152,8 @@ namespace ZENLELIO.MTB.Api
 		public double GetPosition(string unit) { return Units.FromBase(Position, unit); }
 		public double GetMinPosition(string unit) { return Units.FromBase(Min, unit); }
 		public double GetMaxPosition(string unit) { return Units.FromBase(Max, unit); }
-		public double MaxDeviation(string unit) { return Units.FromBase(m_MaxDeviation, unit); }
-		public double TypicalDeviation(string unit) { return Units.FromBase(m_TypicalDeviation, unit); }
+		public double MaxDeviation(string unit) { return Units.Span(m_MaxDeviation, unit); }
+		public double TypicalDeviation(string unit) { return Units.Span(m_TypicalDeviation, unit); }
 
 		/// <summary>
 		/// A forward (increasing) move ends on the limit switch that the API calls MTBL_LW, a
@@ -201,7 +213,7 @@ namespace ZENLELIO.MTB.Api
 			return null;
 		}
 
-		internal void MoveTo(double target)
+		internal virtual void MoveTo(double target)
 		{
 			Raise<MTBContinualEventSink>(s => s.TargetPositionChanged(Units.Table(target)));
 			ChangePosition(target);
