@@ -28,22 +28,11 @@ namespace MTBTest.Tests
 			get { return Panel<AxisControl>("Focus"); }
 		}
 
-		static void Set(Control panel, string box, string text, string button)
-		{
-			Ui.Find<TextBox>(panel, box).Text = text;
-			Ui.Click(panel, button);
-		}
-
 		static void Modes(Control panel, bool sync, bool relative, bool locked)
 		{
 			Ui.Find<CheckBox>(panel, "checkBoxSync").Checked = sync;
 			Ui.Find<CheckBox>(panel, "checkBoxRelative").Checked = relative;
 			Ui.Find<CheckBox>(panel, "checkBoxLocked").Checked = locked;
-		}
-
-		static string Text(Control panel, string name)
-		{
-			return Ui.Find<Control>(panel, name).Text;
 		}
 
 		[Fact]
@@ -360,23 +349,6 @@ namespace MTBTest.Tests
 			Build();
 			StressRunsAndStops(Focus, "textBoxDesiredPos", "10", "buttonSetPosition");
 			StressRunsAndStops(Panel<ServoControl>("TL field stop"), "textBoxDesiredPos", "10", "buttonSetPosition");
-		}
-
-		/// <summary>
-		/// Types the value into a value dialog and presses OK; other boxes are closed.
-		/// </summary>
-		static Action<Form> Answer(string value)
-		{
-			return form =>
-			{
-				if (form is ValueInputDialog)
-				{
-					Ui.Find<TextBox>(form, "textBoxValue").Text = value;
-					Ui.Click(form, "buttonOK");
-				}
-				else
-					form.Close();
-			};
 		}
 
 		[Fact]

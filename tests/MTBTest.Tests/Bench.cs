@@ -98,6 +98,37 @@ namespace MTBTest.Tests
 			Ui.Click(panel, "m_CheckBoxEnableEventLogging");
 		}
 
+		protected static string Text(Control panel, string name)
+		{
+			return Ui.Find<Control>(panel, name).Text;
+		}
+
+		/// <summary>
+		/// Types the text into the box and clicks the button.
+		/// </summary>
+		protected static void Set(Control panel, string box, string text, string button)
+		{
+			Ui.Find<TextBox>(panel, box).Text = text;
+			Ui.Click(panel, button);
+		}
+
+		/// <summary>
+		/// Types the value into a value dialog and presses OK; other boxes are closed.
+		/// </summary>
+		protected static Action<Form> Answer(string value)
+		{
+			return form =>
+			{
+				if (form is ValueInputDialog)
+				{
+					Ui.Find<TextBox>(form, "textBoxValue").Text = value;
+					Ui.Click(form, "buttonOK");
+				}
+				else
+					form.Close();
+			};
+		}
+
 		protected ListBox EventList
 		{
 			get { return Find<ListBox>("eventsListBox"); }

@@ -20,17 +20,6 @@ namespace MTBTest.Tests
 			m_Controller.SetTriggerBufferEntry(0, new double[4], "%", new uint[] { 0 });
 		}
 
-		static string Text(Control panel, string name)
-		{
-			return Ui.Find<Control>(panel, name).Text;
-		}
-
-		static void Set(Control panel, string box, string text, string button)
-		{
-			Ui.Find<TextBox>(panel, box).Text = text;
-			Ui.Click(panel, button);
-		}
-
 		static void Scroll(FloatTrackBar bar, int position)
 		{
 			TrackBar track = Ui.Find<TrackBar>(bar, "trackBar");

@@ -17,12 +17,6 @@ namespace MTBTest.Tests
 			return Ui.Find<T>(panel, name);
 		}
 
-		static void Set(Control panel, string box, string text, string button)
-		{
-			Find<TextBox>(panel, box).Text = text;
-			Ui.Click(panel, button);
-		}
-
 		static bool Checked(Control panel, string name)
 		{
 			return Find<CheckBox>(panel, name).Checked;
@@ -99,20 +93,6 @@ namespace MTBTest.Tests
 
 			m_Manager.ContrastManagerMode = MTBContrastManagerModes.CM_Calibration;
 			Assert.Equal("CM_Calibration", modes.SelectedItem);
-		}
-
-		static Action<Form> Answer(string value)
-		{
-			return form =>
-			{
-				if (form is ValueInputDialog)
-				{
-					Find<TextBox>(form, "textBoxValue").Text = value;
-					Ui.Click(form, "buttonOK");
-				}
-				else
-					form.Close();
-			};
 		}
 
 		[Fact]

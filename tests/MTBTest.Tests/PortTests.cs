@@ -13,17 +13,6 @@ namespace MTBTest.Tests
 	/// </summary>
 	public class PortTests : Bench
 	{
-		static string Text(Control panel, string name)
-		{
-			return Ui.Find<Control>(panel, name).Text;
-		}
-
-		static void Set(Control panel, string box, string text, string button)
-		{
-			Ui.Find<TextBox>(panel, box).Text = text;
-			Ui.Click(panel, button);
-		}
-
 		static string Status(Control panel, int index)
 		{
 			return Ui.Find<StatusBar>(panel, "statusBar").Panels[index].Text;
