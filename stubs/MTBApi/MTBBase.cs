@@ -107,7 +107,8 @@ namespace ZENLELIO.MTB.Api
 		}
 
 		/// <summary>
-		/// Every command completes before it returns, so the object is always ready.
+		/// Every command completes before it returns; only a continuous move keeps the object
+		/// busy, until it is stopped or ends when read, and there is no thread to wait for that.
 		/// </summary>
 		public bool WaitReady(int timeoutMs)
 		{

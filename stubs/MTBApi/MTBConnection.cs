@@ -21,33 +21,44 @@ namespace ZENLELIO.MTB.Api
 		public event MTBConnectionPossibleHandler MTBConnectionPossibleEvent { add { } remove { } }
 		public event MTBConfigMismatchHandler MTBConfigMismatchEvent { add { } remove { } }
 
+		/// <summary>
+		/// The server, while this connection is open.
+		/// </summary>
+		private MTBRoot Server
+		{
+			get
+			{
+				if (m_Closed)
+					throw new InvalidOperationException("The connection is closed.");
+				return MTBRoot.Server;
+			}
+		}
+
 		public void Login(string language, out string clientID)
 		{
-			if (m_Closed)
-				throw new InvalidOperationException("The connection is closed.");
-			clientID = MTBRoot.Server.Login();
+			clientID = Server.Login();
 		}
 
 		public void Init(string clientID)
 		{
-			MTBRoot.Server.CheckClient(clientID);
+			Server.CheckClient(clientID);
 		}
 
 		public IMTBRoot GetRoot(string clientID)
 		{
-			MTBRoot.Server.CheckClient(clientID);
-			return MTBRoot.Server;
+			Server.CheckClient(clientID);
+			return Server;
 		}
 
 		public IMTBUtil GetUtil(string clientID)
 		{
-			MTBRoot.Server.CheckClient(clientID);
+			Server.CheckClient(clientID);
 			return new MTBUtil();
 		}
 
 		public void Logout(string clientID)
 		{
-			MTBRoot.Server.Logout(clientID);
+			Server.Logout(clientID);
 		}
 
 		public void Close()
