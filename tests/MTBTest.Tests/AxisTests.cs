@@ -356,20 +356,12 @@ namespace MTBTest.Tests
 		{
 			Build();
 			AxisControl focus = Focus;
-			MTBConnection other = new MTBConnection();
-			string id;
-			other.Login("en", out id);
-			((IMTBBase)other.GetRoot(id).GetComponent("MTBFocus")).Lock(id);
-			try
+			Server.LockedByAnother("MTBFocus", () =>
 			{
 				Assert.Equal(new[] { "Focus: component is locked." }, Ui.Modal(() => Set(focus, "textBoxDesiredPos", "10", "buttonSetPosition")));
 				Assert.Equal(new[] { "Focus: component is locked." }, Ui.Modal(() => Ui.Raise(Ui.Find<Button>(focus, "radioButtonAxisForward"), "OnMouseDown", Ui.Mouse(1, 1))));
 				Assert.Equal(5000, m_Focus.GetPosition("\u00b5m"));
-			}
-			finally
-			{
-				other.Logout(id);
-			}
+			});
 		}
 	}
 }

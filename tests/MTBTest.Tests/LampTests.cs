@@ -64,6 +64,9 @@ namespace MTBTest.Tests
 			Assert.True(Ui.Find<CheckBox>(lamp, "checkBoxOn").Checked);
 
 			Assert.Equal(new[] { "The value 13 is outside the range 0..12." }, Ui.Modal(() => Set(lamp, "textBoxDesiredPos", "10", "buttonSetPosition")));
+			Server.LockedByAnother("MTBTLHalogenLamp", () =>
+				Assert.Equal(new[] { "TL halogen lamp: component is locked." }, Ui.Modal(() => Ui.Click(lamp, "checkBoxOn"))));
+			Assert.Equal(MTBOnOff.MTBOnOffOn, server.GetOnOff());
 		}
 
 		[Fact]

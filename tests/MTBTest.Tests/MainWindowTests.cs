@@ -193,23 +193,13 @@ namespace MTBTest.Tests
 			Ui.Find<CheckBox>(objectives, "checkBoxSync").Checked = true;
 			Assert.Equal(new[] { "The value 9 is outside the range 1..6." }, Ui.Modal(() => Ui.Click(objectives, "buttonSetPosition")));
 
-			// Another client holds the lock.
-			MTBConnection other = new MTBConnection();
-			string id;
-			other.Login("en", out id);
-			IMTBChanger locked = (IMTBChanger)other.GetRoot(id).GetComponent("MTBObjectiveChanger");
-			locked.Lock(id);
-			try
+			Server.LockedByAnother("MTBObjectiveChanger", () =>
 			{
 				Assert.False(Ui.Find<Button>(objectives, "buttonStartLocking").Enabled);
 				Ui.Find<TextBox>(objectives, "textBoxDesiredPos").Text = "2";
 				Ui.Find<CheckBox>(objectives, "checkBoxLocked").Checked = true;
 				Assert.Equal(new[] { "Objective changer: component is locked." }, Ui.Modal(() => Ui.Click(objectives, "buttonSetPosition")));
-			}
-			finally
-			{
-				other.Logout(id);
-			}
+			});
 			Assert.Equal(position, changer.Position);
 			Assert.True(Ui.Find<Button>(objectives, "buttonStartLocking").Enabled);
 		}

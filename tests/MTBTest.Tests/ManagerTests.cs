@@ -128,6 +128,9 @@ namespace MTBTest.Tests
 			Ui.Click(panel, "buttonSetFocusTrigList");
 			Assert.Equal(new[] { 100.0, 200.0 }, apoTome.Focus.GetTriggerPositionList("\u00b5m"));
 
+			Server.LockedByAnother("MTBRLApoTome", () =>
+				Assert.Equal(new[] { "ApoTome: component is locked." }, Ui.Modal(() => Ui.Click(panel, "buttonReleaseSWTrigger"))));
+
 			// The software trigger steps to the position the pointer stands on.
 			Ui.Click(panel, "buttonReleaseSWTrigger");
 			Assert.Equal(100, apoTome.Focus.GetPosition("\u00b5m"));

@@ -1,3 +1,4 @@
+using System;
 using ZENLELIO.MTB.Api;
 
 namespace MTBTest.Tests
@@ -27,6 +28,26 @@ namespace MTBTest.Tests
 		public static IMTBChanger Changer(string id)
 		{
 			return (IMTBChanger)Root.GetComponent(id);
+		}
+
+		/// <summary>
+		/// Runs the action while yet another client holds the component's lock; that client's
+		/// logout ends the lock.
+		/// </summary>
+		public static void LockedByAnother(string componentID, Action whileLocked)
+		{
+			MTBConnection other = new MTBConnection();
+			string id;
+			other.Login("en", out id);
+			((IMTBBase)other.GetRoot(id).GetComponent(componentID)).Lock(id);
+			try
+			{
+				whileLocked();
+			}
+			finally
+			{
+				other.Logout(id);
+			}
 		}
 	}
 }
