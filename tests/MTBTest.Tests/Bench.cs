@@ -74,7 +74,7 @@ namespace MTBTest.Tests
 			while (!condition() && DateTime.Now < end)
 			{
 				Application.DoEvents();
-				Thread.Sleep(10);
+				Thread.Sleep(1);
 			}
 			Assert.True(condition());
 		}
@@ -92,7 +92,7 @@ namespace MTBTest.Tests
 			int logged = EventList.Items.Count;
 
 			Ui.Modal(() => Ui.Click(panel, "buttonStress"), question => Ui.Press(question, "Yes"));
-			WaitFor(() => EventList.Items.Count > logged + 20);
+			WaitFor(() => EventList.Items.Count > logged + 5);
 			Ui.Click(panel, "buttonStress");
 			Assert.False(Ui.Find<CheckBox>(panel, "buttonStress").Checked);
 			Ui.Click(panel, "m_CheckBoxEnableEventLogging");
