@@ -319,9 +319,7 @@ namespace MTBTest.Tests
 			Set(servo, "textBoxDesiredPos", "2", "buttonSetPosition");
 			Assert.Equal(58, server.GetPosition("%"));
 			Assert.Equal(14.5, bar.Value);
-			TrackBar track = Ui.Find<TrackBar>(bar, "trackBar");
-			track.Value = track.Maximum / 5;
-			Ui.Raise(track, "OnScroll", EventArgs.Empty);
+			Scroll(bar, 0.2);
 			Assert.Equal(20, server.GetPosition("%"), 6);
 
 			Ui.Find<ComboBox>(servo, "comboBoxMoveUnits").SelectedItem = "mm/s";

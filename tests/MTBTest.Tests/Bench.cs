@@ -113,6 +113,16 @@ namespace MTBTest.Tests
 		}
 
 		/// <summary>
+		/// Drags the slider of a float track bar to the given share of its range.
+		/// </summary>
+		protected static void Scroll(FloatTrackBar bar, double share)
+		{
+			TrackBar track = Ui.Find<TrackBar>(bar, "trackBar");
+			track.Value = (int)(track.Maximum * share);
+			Ui.Raise(track, "OnScroll", EventArgs.Empty);
+		}
+
+		/// <summary>
 		/// Types the value into a value dialog and presses OK; other boxes are closed.
 		/// </summary>
 		protected static Action<Form> Answer(string value)

@@ -20,13 +20,6 @@ namespace MTBTest.Tests
 			m_Controller.SetTriggerBufferEntry(0, new double[4], "%", new uint[] { 0 });
 		}
 
-		static void Scroll(FloatTrackBar bar, int position)
-		{
-			TrackBar track = Ui.Find<TrackBar>(bar, "trackBar");
-			track.Value = position;
-			Ui.Raise(track, "OnScroll", EventArgs.Empty);
-		}
-
 		[Fact]
 		public void LampUnitsSliderSetAndSwitches()
 		{
@@ -45,7 +38,7 @@ namespace MTBTest.Tests
 			Assert.Equal(50, server.GetPosition("%"), 6);
 			Assert.Equal(6, bar.Value, 6);
 			Assert.Equal("Settled", Ui.Find<StatusBar>(lamp, "statusBar").Panels[0].Text);
-			Scroll(bar, Ui.Find<TrackBar>(bar, "trackBar").Maximum / 4);
+			Scroll(bar, 0.25);
 			Assert.Equal(25, server.GetPosition("%"), 6);
 			bar.Value = 0;
 			Ui.Click(lamp, "buttonGetPosition");
