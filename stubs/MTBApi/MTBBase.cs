@@ -1,7 +1,8 @@
 // Stand-in for the microscope server's client API (namespace ZENLELIO.MTB.Api): what every object
 // of the stand-in shares. Each keeps its state in memory and raises its events to the sinks
-// advised to it, synchronously, on the calling thread. The real server and its API assembly
-// control a device and cannot be had here.
+// advised to it, synchronously, on the calling thread; a running move and a lamp's warm-up also
+// go on by themselves, on timers. The real server and its API assembly control a device and
+// cannot be had here.
 using System;
 using System.Collections.Generic;
 

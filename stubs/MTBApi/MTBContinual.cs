@@ -4,6 +4,7 @@
 // assembly control a device and cannot be had here.
 using System;
 using System.Collections;
+using System.Threading;
 
 namespace ZENLELIO.MTB.Api
 {
@@ -260,10 +261,12 @@ namespace ZENLELIO.MTB.Api
 	/// <summary>
 	/// A continual component that also moves at a speed until it is stopped or reaches the end of
 	/// its range. The position of a running move follows from the time since it began, and is
-	/// brought up to date whenever it is read or the move is stopped.
+	/// brought up to date whenever it is read or the move is stopped, and every Tick on the
+	/// thread that started the move, where that thread has a synchronization context.
 	/// </summary>
 	internal class MTBDrive : MTBContinual
 	{
+		private static readonly TimeSpan Tick = TimeSpan.FromMilliseconds(100);
 		private readonly MTBUnits m_SpeedUnits;
 		private readonly double m_MinSpeed;
 		private readonly double m_MaxSpeed;
@@ -272,6 +275,7 @@ namespace ZENLELIO.MTB.Api
 		private DateTime m_MoveStart;
 		private double m_MoveFrom;
 		private double m_MoveSpeed;
+		private Timer m_Ticker;
 
 		internal MTBDrive(string id, string name, MTBMotorization motorization, MTBUnits units, double min, double max, double position, double typicalDeviation, double maxDeviation,
 			MTBUnits speedUnits, double minSpeed, double maxSpeed)
@@ -314,6 +318,9 @@ namespace ZENLELIO.MTB.Api
 			m_MoveSpeed = v;
 			m_MoveStart = DateTime.UtcNow;
 			m_Moving = true;
+			SynchronizationContext context = SynchronizationContext.Current;
+			if (context != null)
+				m_Ticker = new Timer(state => context.Post(s => Update(), null), null, Tick, Tick);
 			SetBusy(true);
 			double end = v > 0 ? UpperEnd : LowerEnd;
 			Raise<MTBContinualEventSink>(s => s.TargetPositionChanged(Units.Table(end)));
@@ -358,6 +365,11 @@ namespace ZENLELIO.MTB.Api
 			if (!m_Moving)
 				return;
 			m_Moving = false;
+			if (m_Ticker != null)
+			{
+				m_Ticker.Dispose();
+				m_Ticker = null;
+			}
 			double position = m_MoveFrom + m_MoveSpeed * (DateTime.UtcNow - m_MoveStart).TotalSeconds;
 			position = Math.Max(LowerEnd, Math.Min(UpperEnd, position));
 			ChangePosition(position);

@@ -82,6 +82,31 @@ namespace MTBTest.Tests
 			Assert.Equal((0.0001).ToString() + "..2", Text(focus, "labelMoveRange"));
 		}
 
+		/// <summary>
+		/// While Forward is held, the position and speed follow the move, which ends by itself at
+		/// the end of the range.
+		/// </summary>
+		[Fact]
+		public void AxisMoveIsSeenWhileItRuns()
+		{
+			Build();
+			AxisControl focus = Focus;
+			TextBox position = Ui.Find<TextBox>(focus, "textBoxCurrentPos");
+			StatusBarPanel speed = Ui.Find<StatusBar>(focus, "statusBar").Panels[4];
+			HashSet<string> seen = new HashSet<string>();
+			Ui.Find<TextBox>(focus, "textBoxMoveSpeed").Text = "2000";
+			Ui.Raise(Ui.Find<Button>(focus, "radioButtonAxisForward"), "OnMouseDown", Ui.Mouse(1, 1));
+			WaitFor(() =>
+			{
+				seen.Add(position.Text);
+				return seen.Count > 3;
+			});
+			WaitFor(() => speed.Text.Length > 11 && Math.Abs(double.Parse(speed.Text.Substring(7, speed.Text.Length - 11)) - 2000) < 500);
+			WaitFor(() => !m_Focus.IsBusy);
+			Assert.Equal("10000", position.Text);
+			Ui.Raise(Ui.Find<Button>(focus, "radioButtonAxisForward"), "OnMouseUp", Ui.Mouse(1, 1));
+		}
+
 		[Fact]
 		public void AxisSpeedsAreSentWhenTheirBoxIsLeft()
 		{
