@@ -3,6 +3,7 @@
 // combiner. The real server and its API assembly control a device and cannot be had here.
 using System;
 using System.Collections;
+using System.Threading;
 
 namespace ZENLELIO.MTB.Api
 {
@@ -103,13 +104,30 @@ namespace ZENLELIO.MTB.Api
 		private readonly double m_Hours;
 		private readonly double[] m_LevelPosition;
 		private int m_Level = 1;
-		private bool m_WarmingUp = true;
+		private readonly Timer m_WarmUpTimer;
+		private bool m_WarmingUp;
 
 		internal MTBFluorescenceLamp(string id, string name, MTBUnits units, double level1, double level2, double hours)
 			: base(id, name, MTBMotorization.MTBMotorizationMotorized, units, 0, 100, level1, 0.1, 0.5)
 		{
 			m_LevelPosition = new double[] { level1, level2 };
 			m_Hours = hours;
+			m_WarmUpTimer = new Timer(state =>
+			{
+				m_WarmingUp = false;
+				Raise<MTBFluorescenceLampEventSink>(s => s.WarmingUpChanged(false));
+			});
+			Light();
+		}
+
+		/// <summary>
+		/// Lights the lamp: it warms up, and the end of the warm-up is told to the sinks when the
+		/// time has passed.
+		/// </summary>
+		private void Light()
+		{
+			m_WarmingUp = true;
+			m_WarmUpTimer.Change(WarmUp, Timeout.InfiniteTimeSpan);
 		}
 
 		public double GetLampHours()
@@ -117,16 +135,8 @@ namespace ZENLELIO.MTB.Api
 			return Math.Round(m_Hours + (DateTime.UtcNow - m_Lit).TotalHours, 4);
 		}
 
-		/// <summary>
-		/// The end of the warm-up is told to the sinks when it is first noticed.
-		/// </summary>
 		public bool IsWarmingUp()
 		{
-			if (m_WarmingUp && DateTime.UtcNow - m_Lit >= WarmUp)
-			{
-				m_WarmingUp = false;
-				Raise<MTBFluorescenceLampEventSink>(s => s.WarmingUpChanged(false));
-			}
 			return m_WarmingUp;
 		}
 

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZENLELIO.MTB.Api;
@@ -63,7 +63,7 @@ namespace MTBTest.Tests
 		}
 
 		[Fact]
-		public void FluorescenceLampLevelsHoursAndWarmUp()
+		public void FluorescenceLampLevelsAndHours()
 		{
 			Build();
 			IMTBFluorescenceLamp server = (IMTBFluorescenceLamp)Server.Root.GetComponent("MTBFluoLamp");
@@ -91,13 +91,25 @@ namespace MTBTest.Tests
 			Ui.Click(lamp, "buttonOperatingHours");
 			Assert.InRange(double.Parse(Text(lamp, "textBoxOperatingHours")), 1234.5, 1235);
 
-			DateTime end = DateTime.Now.AddSeconds(5);
-			while (server.IsWarmingUp() && DateTime.Now < end)
-				Thread.Sleep(50);
-			Assert.Equal("Ready", status.Panels[1].Text);
-
 			Ui.Find<CheckBox>(lamp, "checkBoxSync").Checked = true;
 			Assert.Equal(new[] { "The value 120 is outside the range 0..100." }, Ui.Modal(() => Set(lamp, "textBoxDesiredPosLevel1", "120", "buttonSetPosLevel1")));
+		}
+
+		/// <summary>
+		/// The lamp, lit again, tells the end of its warm-up by itself.
+		/// </summary>
+		[Fact]
+		public void FluorescenceLampWarmUpEndIsShown()
+		{
+			IMTBFluorescenceLamp server = (IMTBFluorescenceLamp)Server.Root.GetComponent("MTBFluoLamp");
+			server.GetType().GetMethod("Light", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(server, null);
+			Build();
+			FluorescenceLampControl lamp = Panel<FluorescenceLampControl>("Fluorescence lamp");
+			StatusBar status = Ui.Find<StatusBar>(lamp, "statusBar");
+			Ui.Click(lamp, "m_CheckBoxEnableEventLogging");
+			Assert.Equal("Warming up!", status.Panels[1].Text);
+			WaitFor(() => status.Panels[1].Text == "Ready");
+			Assert.Contains(EventList.Items.Cast(), line => line.Contains("WarmingUpChanged"));
 		}
 
 		[Fact]
