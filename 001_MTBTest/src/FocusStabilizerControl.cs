@@ -44,7 +44,6 @@ namespace MTBTest
 			this.m_MainGroupBox.Controls.Add(this.buttonStore);
 			this.m_MainGroupBox.Controls.Add(this.labelDataSet);
 			this.m_MainGroupBox.Controls.Add(this.textBoxDataSet);
-			this.m_MainGroupBox.Size = new System.Drawing.Size(868, 80);
 			// 
 			// m_CmdSetModeControl
 			// 
@@ -80,7 +79,6 @@ namespace MTBTest
 			// FocusStabilizerControl
 			// 
 			this.Name = "FocusStabilizerControl";
-			this.Size = new System.Drawing.Size(872, 88);
 			this.m_MainGroupBox.ResumeLayout(false);
 			this.m_MainGroupBox.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.m_CaptionPicture)).EndInit();
