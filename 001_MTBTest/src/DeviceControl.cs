@@ -205,7 +205,7 @@ namespace MTBTest
 
         /// <summary>
         /// Call this before any send or logging, because m_Device stays null until then. The label
-        /// joins its lines with "\n\r".
+        /// joins its lines with "\r\n".
         /// </summary>
         public void SetDevice(IMTBDevice device)
         {
@@ -214,7 +214,7 @@ namespace MTBTest
       StringBuilder strb = new StringBuilder(device.Name);
 
       // Application descriptors
-      strb.Append("\n\r   Application:  ");
+      strb.Append("\r\n   Application:  ");
       strb.Append(device.GetApplicationName());
       strb.Append(", ");
       strb.Append(device.GetApplicationVersion());
@@ -222,7 +222,7 @@ namespace MTBTest
       strb.Append(device.GetApplicationDate());
 
       // Bios descriptors
-      strb.Append("\n\r   BIOS:  ");
+      strb.Append("\r\n   BIOS:  ");
       strb.Append(device.GetBIOSName());
       strb.Append(", ");
       strb.Append(device.GetBIOSVersion());
@@ -230,7 +230,7 @@ namespace MTBTest
       strb.Append(device.GetBIOSDate());
 
       // Serial number
-      strb.Append("\n\r   Serial Number:  ");
+      strb.Append("\r\n   Serial Number:  ");
       strb.Append(device.GetSerialNumber());
 
       label.Text = strb.ToString();
