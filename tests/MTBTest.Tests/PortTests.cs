@@ -89,7 +89,7 @@ namespace MTBTest.Tests
 		}
 
 		/// <summary>
-		/// design.md's configuration, by the IDs the test bench knows.
+		/// The stand-in's configuration, by the IDs the test bench knows.
 		/// </summary>
 		static readonly string[] Configured =
 		{
