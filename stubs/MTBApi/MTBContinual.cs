@@ -339,6 +339,14 @@ namespace ZENLELIO.MTB.Api
 		}
 
 		/// <summary>
+		/// Where the running move has got to by now, past the ends of the range included.
+		/// </summary>
+		private double Reached
+		{
+			get { return m_MoveFrom + m_MoveSpeed * (DateTime.UtcNow - m_MoveStart).TotalSeconds; }
+		}
+
+		/// <summary>
 		/// Where the move has got to; at the end of the range it ends there.
 		/// </summary>
 		protected override void Update()
@@ -348,7 +356,7 @@ namespace ZENLELIO.MTB.Api
 			m_Updating = true;
 			try
 			{
-				double position = m_MoveFrom + m_MoveSpeed * (DateTime.UtcNow - m_MoveStart).TotalSeconds;
+				double position = Reached;
 				if (position >= UpperEnd || position <= LowerEnd)
 					EndMove();
 				else
@@ -370,8 +378,7 @@ namespace ZENLELIO.MTB.Api
 				m_Ticker.Dispose();
 				m_Ticker = null;
 			}
-			double position = m_MoveFrom + m_MoveSpeed * (DateTime.UtcNow - m_MoveStart).TotalSeconds;
-			position = Math.Max(LowerEnd, Math.Min(UpperEnd, position));
+			double position = Math.Max(LowerEnd, Math.Min(UpperEnd, Reached));
 			ChangePosition(position);
 			Raise<MTBContinualEventSink>(s => s.PositionSettled(Units.Table(position)));
 			SetBusy(false);
