@@ -788,6 +788,9 @@ namespace MTBTest
 				this.panelTrigger.Enabled = false;
 			}
 
+			// A sink that could not be created leaves the panel without events.
+			if (this.m_ApoTomePhaseEvents == null)
+				return;
 			// The client ID is set before Advise so the sinks are registered for this client.
 			this.m_ApoTomeEvents.ClientID = this.m_Parent.ID;
 			this.m_ApoTomeFocusServoEvents.ClientID = this.m_Parent.ID;

@@ -1782,6 +1782,9 @@ namespace MTBTest
                 buttonGetTrigStepNumber_Click(this, null);
             }
 
+            // A sink that could not be created leaves the panel without events.
+            if (m_AxisTriggerEvents == null)
+                return;
             // ClientID is assigned before Advise, for every sink.
             m_ContinualEvents.ClientID = m_Parent.ID;
             m_MoveEvents.ClientID = m_Parent.ID;
@@ -1859,6 +1862,7 @@ namespace MTBTest
             {
                 // first "Settled" event of a sequence - represent it
                 m_SettledTimer = new System.Timers.Timer(500);
+                m_SettledTimer.SynchronizingObject = this;	// Elapsed runs on the UI thread
                 m_SettledTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnSettledTimer);
                 m_SettledTimer.AutoReset = false;
                 m_SettledTimer.Enabled = true;

@@ -401,6 +401,9 @@ namespace MTBTest
 				// OnMTBDiskRotationOnOffChangedEvent keeps this in step later.
 				buttonStopRotation.Enabled = (onOff == MTBOnOff.MTBOnOffOn);
 			}
+			// A sink that could not be created leaves the panel without events.
+			if (m_CSUSpinningDiskEvents == null)
+				return;
 			// The client ID is assigned before Advise, and handlers are attached after it.
 			m_ContinualEvents.ClientID = m_Parent.ID;
 			m_CSUSpinningDiskEvents.ClientID = m_Parent.ID;
@@ -484,6 +487,7 @@ namespace MTBTest
 			{
 				// Doesn't exist, so create it
 				m_SettledTimer = new System.Timers.Timer(500);
+				m_SettledTimer.SynchronizingObject = this;	// Elapsed runs on the UI thread
 				// Hook up the Elapsed event for the timer.
 				m_SettledTimer.Elapsed += new ElapsedEventHandler(OnSettledTimer);
 				m_SettledTimer.AutoReset = false;

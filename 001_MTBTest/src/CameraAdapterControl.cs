@@ -143,6 +143,9 @@ namespace MTBTest
 
 			textBoxCameraID.Text = m_CameraAdapter.CameraID;
 
+			// A sink that could not be created leaves the panel without events.
+			if (m_CameraAdapterEvents == null)
+				return;
 			m_CameraAdapterEvents.ClientID = m_Parent.ID;
 			m_CameraAdapterEvents.Advise(cameraAdapter);
 			// Subscribed after Advise. DisposeMTB removes this handler again.

@@ -415,6 +415,9 @@ namespace MTBTest
 			// Locksetzen etc. freischalten
 			m_MonitorLockControl.SetComponent(m_Changer, m_Parent.ID, false, m_Changer.Motorization);
 
+			// A sink that could not be created leaves the panel without events.
+			if (m_ObjectiveChangerEvents == null)
+				return;
 			// Eventlistener an Eventserver anmelden
 			m_ChangerEvents.ClientID = m_Parent.ID;
 			m_ChangerEvents.Advise(m_Changer);
@@ -504,6 +507,7 @@ namespace MTBTest
 			if (m_SettledTimer == null)
 			{
 				m_SettledTimer = new System.Timers.Timer(500);
+				m_SettledTimer.SynchronizingObject = this;	// Elapsed runs on the UI thread
 				m_SettledTimer.Elapsed += new ElapsedEventHandler(OnSettledTimer);
 				m_SettledTimer.AutoReset = false;
 				m_SettledTimer.Enabled = true;

@@ -152,6 +152,9 @@ namespace MTBTest {
              servoControlIlluminationZoom.MTBParent = m_Parent;
              servoControlIlluminationZoom.SetMTBComponent(m_CoupledZoom.IlluminationZoom, null);
 
+			// A sink that could not be created leaves the panel without events.
+			if (m_CoupledZoomEvents == null)
+				return;
 			// The client ID goes on the sink before Advise; DisposeMTB later calls Unadvise and
 			// unhooks the handler.
 			m_CoupledZoomEvents.ClientID = m_Parent.ID;

@@ -159,6 +159,9 @@ namespace MTBTest
 			textBoxFieldOfView.Text = m_Eyepiece.FieldOfView.ToString();
 			textBoxTotalFieldOfView.Text = m_Eyepiece.TotalFieldOfView.ToString();
 			textBoxDepthOfField.Text = m_Eyepiece.DepthOfField.ToString();
+			// A sink that could not be created leaves the panel without events.
+			if (m_EyepieceEvents == null)
+				return;
 			// A second sink, separate from the base one, carries the eyepiece events under the
 			// same parent ID.
 			m_EyepieceEvents.ClientID = m_Parent.ID;

@@ -110,6 +110,9 @@ namespace MTBTest
 
 			textBoxCurrentDuration.Text = m_FLLED.GetPulseDuration().ToString();
 
+			// A sink that could not be created leaves the panel without events.
+			if (m_FLLEDEvents == null)
+				return;
 			// setup event sink
 			m_FLLEDEvents.ClientID = m_Parent.ID;
 			m_FLLEDEvents.Advise( m_FLLED );

@@ -894,6 +894,9 @@ namespace MTBTest
         listBoxTriggerBuffer.SelectedIndex = pointer;
       buttonGetInvertTrig_Click(null, null);
 
+      // A sink that could not be created leaves the panel without events.
+      if (m_FLLEDCtrlEvents == null)
+        return;
       // The client ID is set before Advise. Handlers are attached only after the initial reads.
       m_FLLEDCtrlEvents.ClientID = m_Parent.ID;
       m_FLLEDCtrlEvents.Advise(m_FLLEDCtrl);

@@ -523,6 +523,9 @@ public class FluorescenceLampControl : BaseControl
         // The lock control receives the motorization so it can match what this lamp supports.
         m_MonitorLockControl.SetComponent(m_Lamp, m_Parent.ID, false, m_Lamp.Motorization);
 
+        // A sink that could not be created leaves the panel without events.
+        if (m_LampEvents == null)
+            return;
         //
         // register event sinks
         //
@@ -705,6 +708,7 @@ public class FluorescenceLampControl : BaseControl
             // settled event restarts its countdown, so the event icon stays up until 500 ms after
             // the last settle.
             m_SettledTimer = new System.Timers.Timer(500);
+            m_SettledTimer.SynchronizingObject = this;	// Elapsed runs on the UI thread
             m_SettledTimer.Elapsed += new ElapsedEventHandler(this.OnSettledTimer);
             m_SettledTimer.AutoReset = false;
             m_SettledTimer.Enabled = true;
@@ -770,7 +774,7 @@ public class FluorescenceLampControl : BaseControl
 	{
 		statusBar.Panels[(int)StatusBarEnum.Settled].Icon = (System.Drawing.Icon)m_IconResources.GetObject("readyIcon");
         // Dropping the timer lets the next settled event create a fresh one. This handler runs on
-        // a thread-pool thread, because no SynchronizingObject is set.
+        // the UI thread, through the timer's SynchronizingObject.
         m_SettledTimer = null;
 
     }

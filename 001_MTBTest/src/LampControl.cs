@@ -386,6 +386,9 @@ namespace MTBTest
             m_MainGroupBox.Enabled = m_IsActive;
 
 
+            // A sink that could not be created leaves the panel without events.
+            if (m_LampEvents == null)
+                return;
             // The client ID is set before Advise so events arrive tagged for this panel.
             m_ContinualEvents.ClientID = m_Parent.ID;
             m_LampEvents.ClientID = m_Parent.ID;
@@ -481,6 +484,7 @@ namespace MTBTest
             if (m_SettledTimer == null)
             {
                 m_SettledTimer = new System.Timers.Timer(500);
+                m_SettledTimer.SynchronizingObject = this;	// Elapsed runs on the UI thread
                 m_SettledTimer.Elapsed += new ElapsedEventHandler(OnSettledTimer);
                 m_SettledTimer.AutoReset = false;
                 m_SettledTimer.Enabled = true;

@@ -164,6 +164,9 @@ namespace MTBTest
 			Text = m_MagnificationPort.Name;
 			textBoxMagnification.Text = m_MagnificationPort.Magnification.ToString();
 			textBoxTotalMagnification.Text = m_MagnificationPort.TotalMagnification.ToString();
+			// A sink that could not be created leaves the panel without events.
+			if (m_MagnificationPortEvents == null)
+				return;
 			// The sink gets the parent form's ID before it is advised on the port.
 			m_MagnificationPortEvents.ClientID = m_Parent.ID;
 			m_MagnificationPortEvents.Advise(m_MagnificationPort);

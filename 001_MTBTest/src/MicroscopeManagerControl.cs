@@ -946,6 +946,9 @@ namespace MTBTest
 				radioButtonCurrentFeedOff.Enabled = true; 
 				radioButtonCurrentFeedOn.Checked  = (m_MicroscopeManager.CurrentFeedOnOff == MTBOnOff.MTBOnOffOn);
 			}
+			// A sink that could not be created leaves the panel without events.
+			if (m_KeyFunctionEvents == null)
+				return;
 			// The parent's ID identifies this client, as it does for m_MonitorLockControl.
 			m_MicroscopeManagerEvents.ClientID = m_Parent.ID;
 			m_MicroscopeManagerEvents.Advise(m_MicroscopeManager);

@@ -130,6 +130,9 @@ namespace MTBTest
 			// The busy state is read once here; later changes arrive through OnMTBBusyChanged.
 			pictureBoxBusy.Image = m_MTBBase.IsBusy ? m_BusyImage : m_NotBusyImage;
 
+			// A sink that could not be created leaves the panel without events.
+			if (m_BaseEvents == null)
+				return;
 			// The client ID is set before Advise so events carry this control's ID.
 			m_BaseEvents.ClientID = m_ID;
 			m_BaseEvents.Advise(m_MTBBase);

@@ -437,6 +437,9 @@ namespace MTBTest
 									false,
 									m_Servo.Motorization);
 
+			// A sink that could not be created leaves the panel without events.
+			if (m_MoveEvents == null)
+				return;
 			m_ContinualEvents.ClientID = m_Parent.ID;
 			m_MoveEvents.ClientID = m_Parent.ID;
 
@@ -517,6 +520,7 @@ namespace MTBTest
 			if (m_SettledTimer == null)
 			{
 				m_SettledTimer = new System.Timers.Timer(500);
+				m_SettledTimer.SynchronizingObject = this;	// Elapsed runs on the UI thread
 				m_SettledTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnSettledTimer);
 				m_SettledTimer.AutoReset = false;
 				m_SettledTimer.Enabled = true;

@@ -609,13 +609,16 @@ namespace MTBTest
 				checkBoxShowJoystick.Visible = true;
 			}
 			// register client to the receipt of status events
-			// from the MTBStage instance.
-			m_StageEvents.ClientID = m_Parent.ID;
-			// Advise registers this client with the stage before the handler is attached;
-			// DisposeMTB undoes both in the same order.
-			m_StageEvents.Advise(m_Stage);
-			m_StageEvents.MTBPositionSettledEvent += new MTBStagePositionSettledHandler(OnMTBPositionSettled);
-			m_StageEvents.MTBMeasurementDistanceChangedEvent += new MTBStageMeasurementDistanceChangedHandler(OnMTBMeasurementDistanceChanged);
+			// from the MTBStage instance. A sink that could not be created leaves it without them.
+			if (m_StageEvents != null)
+			{
+				m_StageEvents.ClientID = m_Parent.ID;
+				// Advise registers this client with the stage before the handler is attached;
+				// DisposeMTB undoes both in the same order.
+				m_StageEvents.Advise(m_Stage);
+				m_StageEvents.MTBPositionSettledEvent += new MTBStagePositionSettledHandler(OnMTBPositionSettled);
+				m_StageEvents.MTBMeasurementDistanceChangedEvent += new MTBStageMeasurementDistanceChangedHandler(OnMTBMeasurementDistanceChanged);
+			}
 			
 			// create x-axis-control
 			xAxisControl.MTBParent = m_Parent;
@@ -637,6 +640,7 @@ namespace MTBTest
 			if (m_SettledTimer == null)
 			{
 				m_SettledTimer = new System.Timers.Timer(500);
+				m_SettledTimer.SynchronizingObject = this;	// Elapsed runs on the UI thread
 				m_SettledTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnSettledTimer);
 				m_SettledTimer.AutoReset =false; 
 				m_SettledTimer.Enabled = true;
