@@ -1010,12 +1010,13 @@ namespace MTBTest
 
 					// Entries are added here as doubles, while other paths store strings. Every
 					// reader goes through ToString before parsing, so both kinds work. If one
-					// typed value fails to parse, the exception skips this line and none of the
-					// batch is added, not even values that were valid.
+					// typed value fails to parse, the exception skips this line, the error is
+					// shown and none of the batch is added, not even values that were valid.
 					trigListBox.Items.AddRange(addValues.ToArray());
 				}
-				catch 
+				catch (Exception ex) 
 				{
+					ErrorMessageBox.Show(ex);
 				}
 			}
 			if (error) 
@@ -1051,8 +1052,8 @@ namespace MTBTest
 			dlg.Text = "Edit value";
 
 			dlg.ShowDialog();
-			// An out-of-range value leaves the item unchanged. Text that does not parse is dropped
-			// without a message.
+			// An out-of-range value leaves the item unchanged. Text that does not parse is shown as
+			// an error and leaves it unchanged too.
 			if (dlg.DialogResult == System.Windows.Forms.DialogResult.OK) 
 			{
 				try 
@@ -1068,8 +1069,9 @@ namespace MTBTest
 												MessageBoxButtons.OK, MessageBoxIcon.Stop);
 					}
 				}
-				catch 
+				catch (Exception ex) 
 				{
+					ErrorMessageBox.Show(ex);
 				}
 			}
 			dlg.Dispose();
@@ -1202,12 +1204,19 @@ namespace MTBTest
 			double	maxPosition;
 
 			// This is also called from SetMTBComponent with a null sender, so it must not depend
-			// on sender.
-			this.m_ApoTome.Phase.GetPhaseWobble(out speed, out minPosition, out maxPosition);
+			// on sender. A failed read is shown and leaves the boxes as they are.
+			try 
+			{
+				this.m_ApoTome.Phase.GetPhaseWobble(out speed, out minPosition, out maxPosition);
 
-			this.textBoxPhaseWobbleSpeed.Text =	speed.ToString();
-			this.textBoxPhaseWobbleMinPos.Text =	minPosition.ToString();
-			this.textBoxPhaseWobbleMaxPos.Text =	maxPosition.ToString();
+				this.textBoxPhaseWobbleSpeed.Text =	speed.ToString();
+				this.textBoxPhaseWobbleMinPos.Text =	minPosition.ToString();
+				this.textBoxPhaseWobbleMaxPos.Text =	maxPosition.ToString();
+			}
+			catch (Exception ex) 
+			{
+				ErrorMessageBox.Show(ex);
+			}
 		}
 
 		private void buttonSetPhaseWobble_Click(object sender, System.EventArgs e)

@@ -1895,6 +1895,10 @@ namespace MTBTest
         {
             MonitorEvent("HWLimitReached", state, limit);
 
+            // Only a motorized axis has the move buttons; SetMTBComponent left them off otherwise.
+            if (m_Axis.Motorization != MTBMotorization.MTBMotorizationMotorized)
+                return;
+
             switch (limit)
             {
                 case MTBLimits.MTBL_LW:
@@ -2525,7 +2529,7 @@ namespace MTBTest
             }
             catch (Exception exc)
             {
-                MessageBox.Show(this, exc.Message, "Stress function failed", 
+                MessageBox.Show(exc.Message, "Stress function failed", 
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // On any other failure the stress test is aborted after the message.
                 m_StressControl.AbortStress();

@@ -633,7 +633,7 @@ namespace MTBTest
 			}
 			catch(Exception ex)
 			{
-				MessageBox.Show(this, ex.Message, "Stress function failed", MessageBoxButtons.OK,
+				MessageBox.Show(ex.Message, "Stress function failed", MessageBoxButtons.OK,
 					MessageBoxIcon.Error);
 				// On any other error the stress run is ended so it does not stay marked as
 				// running.

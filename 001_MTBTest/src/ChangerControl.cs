@@ -675,7 +675,7 @@ namespace MTBTest
 			catch (Exception ex)
 			{
 				// On any other failure the error is shown and the stress run is stopped.
-				MessageBox.Show(this, ex.Message, "Stress function failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(ex.Message, "Stress function failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				m_StressControl.AbortStress();
 			}
 		}

@@ -190,6 +190,8 @@ namespace MTBTest {
 				}
 			}
 			catch (System.Exception ex) {
+				// A refused change is undone here as well.
+				checkBoxCoupled.Checked = !checkBoxCoupled.Checked;
 				ErrorMessageBox.Show(ex);
 			}
 		}

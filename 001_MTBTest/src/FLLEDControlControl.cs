@@ -55,9 +55,8 @@ public class TriggerBufferEntry
   #region private methods
   private string Dump(uint[] alist)
   {
-    // Arrays with fewer than two elements give an empty string, so a one-value entry shows no
-    // brightness. Example: {10, 20.5} gives "10, 20.5".
-    if (alist.Length < 2)
+    // An empty array gives an empty string. Example: {10, 20.5} gives "10, 20.5".
+    if (alist.Length < 1)
       return "";
     else
     {
@@ -70,7 +69,7 @@ public class TriggerBufferEntry
 
   private string Dump(double[] alist)
   {
-    if (alist.Length < 2)
+    if (alist.Length < 1)
       return "";
     else
     {
@@ -1073,7 +1072,7 @@ namespace MTBTest
           TriggerBufferEntry tbe = new TriggerBufferEntry(listBoxTriggerBuffer.Items.Count, brightness, m_Unit, duration);
 					listBoxTriggerBuffer.Items.Add(tbe);
 				}
-        catch { }
+        catch (Exception ex) { ErrorMessageBox.Show(ex); }
       }
       dlg.Dispose();
     }
@@ -1116,14 +1115,15 @@ namespace MTBTest
           TriggerBufferEntry tbe = new TriggerBufferEntry(listBoxTriggerBuffer.SelectedIndex, dlg.Brightness, m_Unit, dlg.Duration);
 					listBoxTriggerBuffer.Items[listBoxTriggerBuffer.SelectedIndex] = tbe;
 				}
-        catch { }
+        catch (Exception ex) { ErrorMessageBox.Show(ex); }
       }
       dlg.Dispose();
     }
 
     private void cloneEntryToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
-        if (listBoxTriggerBuffer.SelectedIndex < 0)
+        // A clone is a new entry, so it keeps to the same 256-entry limit as adding.
+        if (listBoxTriggerBuffer.SelectedIndex < 0 || listBoxTriggerBuffer.Items.Count >= 256)
             return;
         // The clone is appended at the end and shares the brightness and duration arrays of its
         // source.
@@ -1188,7 +1188,7 @@ namespace MTBTest
 					double[] tempBrightness = ((TriggerBufferEntry)listBoxTriggerBuffer.Items[i]).Brightness;
 					uint[] tempDuration = ((TriggerBufferEntry)listBoxTriggerBuffer.Items[i]).Duration;
 					// The list position is the device entry number. The cast to byte only holds
-					// because adding stops at 256 entries.
+					// because adding and cloning stop at 256 entries.
 					m_FLLEDCtrl.SetTriggerBufferEntry((byte)i, tempBrightness, m_Unit, tempDuration);
 				}
 			}

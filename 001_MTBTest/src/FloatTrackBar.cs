@@ -49,7 +49,7 @@ namespace MTBTest
 			InitializeComponent();
 
 			m_MaxInt = 10000;
-			m_ScaleFac = 1.0;
+			m_ScaleFac = 0.001;	// (m_Maximum - m_Minimum) / m_MaxInt for the default range 0 to 10
 			m_LargeChange = 5.0;
 			m_SmallChange = 1.0;
 			m_Maximum = 10.0;

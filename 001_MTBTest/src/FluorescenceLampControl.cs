@@ -975,7 +975,7 @@ public class FluorescenceLampControl : BaseControl
         catch (System.Exception e)
         {
             // Any other failure ends the run and resets the stress control.
-            MessageBox.Show(this, e.Message, "Stress function failed", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            MessageBox.Show(e.Message, "Stress function failed", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             m_StressControl.AbortStress();
         }           
     }

@@ -702,7 +702,7 @@ namespace MTBTest
             }
             catch (Exception ex)
             {
-                MessageBox.Show(this, ex.Message, "Stress function failed",
+                MessageBox.Show(ex.Message, "Stress function failed",
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // Any other failure ends the stress run after the message.
                 m_StressControl.AbortStress();

@@ -27,27 +27,31 @@ namespace MTBTest
 		public void SetValue(string name, object data)
 		{				
 			// Open the CurrentUSer\Software registry key.
-			RegistryKey currUser = Registry.CurrentUser.OpenSubKey ("Software", true);
+			RegistryKey software = Registry.CurrentUser.OpenSubKey ("Software", true);
+			RegistryKey currUser;
 			// CreateSubKey opens the key or creates it, so the first write on a new machine
 			// succeeds.
-			if ((currUser = currUser.CreateSubKey(m_RegPath)) != null)
+			if ((currUser = software.CreateSubKey(m_RegPath)) != null)
 			{
 				currUser.SetValue(name, data);
 				currUser.Close();
 			}
+			software.Close();
 		}
 		
 		public object GetValue(string name, object defaultData)
 		{				
 			// Open the CurrentUSer\Software registry key.
 			object data = defaultData;
-			RegistryKey currUser = Registry.CurrentUser.OpenSubKey("Software");
+			RegistryKey software = Registry.CurrentUser.OpenSubKey("Software");
+			RegistryKey currUser;
 			// When the key or the value is missing, defaultData is returned unchanged.
-			if ((currUser = currUser.OpenSubKey(m_RegPath)) != null)
+			if ((currUser = software.OpenSubKey(m_RegPath)) != null)
 			{
 				data = currUser.GetValue(name, defaultData);
 				currUser.Close();
 			}
+			software.Close();
 			return data;
 		}
 		#endregion

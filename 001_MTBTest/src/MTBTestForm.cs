@@ -1463,7 +1463,7 @@ namespace MTBTest
 					{
 						handleDevice   = true;
 						enableDevice   = enable;
-						evMonEnabled = enable;
+						evMonEnabled = evMonEnabled || enable;
 						continue;
 					}
 					else
@@ -1517,28 +1517,42 @@ namespace MTBTest
 				if ((stream = saveFileDialogEventsList.OpenFile()) != null)
 				{
 					StreamWriter sw = new StreamWriter(stream);
-					sw.WriteLine("MTB2004 " + m_MTBConnection.MTBVersion + " event logging (" + DateTime.Now + ")");
-					sw.WriteLine();
-					int count = eventsListBox.SelectedItems.Count;
-					// MonitorEvent always leaves the newest line selected, so a single selection
-					// is normal and does not count as a choice. Only two or more selected lines
-					// restrict the output; otherwise every line is written.
-					if (count > 1)			// only selected items in list box will be written
+					// A failed write is shown, and the file is closed all the same.
+					try
 					{
-						for (int i = 0; i < count; ++i)
+						try
 						{
-							sw.WriteLine(eventsListBox.SelectedItems[i]);
+							sw.WriteLine("MTB2004 " + m_MTBConnection.MTBVersion + " event logging (" + DateTime.Now + ")");
+							sw.WriteLine();
+							int count = eventsListBox.SelectedItems.Count;
+							// MonitorEvent always leaves the newest line selected, so a single selection
+							// is normal and does not count as a choice. Only two or more selected lines
+							// restrict the output; otherwise every line is written.
+							if (count > 1)			// only selected items in list box will be written
+							{
+								for (int i = 0; i < count; ++i)
+								{
+									sw.WriteLine(eventsListBox.SelectedItems[i]);
+								}
+							}
+							else					// all items in list box will be written
+							{
+								for (int i = 0; i < eventsListBox.Items.Count; i++)
+								{
+									sw.WriteLine(eventsListBox.Items[i]);
+								}
+							}
+						}
+						finally
+						{
+							sw.Close();
+							stream.Close();
 						}
 					}
-					else					// all items in list box will be written
+					catch (Exception ex)
 					{
-						for (int i = 0; i < eventsListBox.Items.Count; i++)
-						{
-							sw.WriteLine(eventsListBox.Items[i]);
-						}
+						ErrorMessageBox.Show(ex);
 					}
-					sw.Close();
-					stream.Close();
 				}
 			}
 		}

@@ -22,7 +22,8 @@ namespace MTBTest
 			public Color Color;
 			public KeyFuncInfo(Label label, Color color)
 			{
-				this.OriginalText = string.Empty;
+				// Null until SetMTBComponent reads the key's label; DisposeMTB restores only read ones.
+				this.OriginalText = null;
 				this.Label = label;
 				this.Color = color;
 			}
@@ -166,9 +167,10 @@ namespace MTBTest
                     for (int i = 0; i < m_MicroscopeManager.KeyFunctions.KeyCount; i++)
                     {
                         // OriginalText was captured before the key was relabelled in
-                        // SetMTBComponent.
+                        // SetMTBComponent; a key it did not relabel keeps its text.
                         KeyFuncInfo info = (KeyFuncInfo)m_KeyFunctionLabels[i];
-                        m_MicroscopeManager.KeyFunctions.SetKeyLabel(i, info.OriginalText);
+                        if (info.OriginalText != null)
+                            m_MicroscopeManager.KeyFunctions.SetKeyLabel(i, info.OriginalText);
                     }
                 }
             }
@@ -890,8 +892,8 @@ namespace MTBTest
 
 			// Setting SelectedItem raises SelectedIndexChanged, so
 			// comboBoxContrastMgrModes_SelectedIndexChanged runs here. If the device mode differs
-			// from the CM_Off held in m_CurrentCMMode, that handler writes the mode to the device
-			// and enables and fills the method buttons.
+			// from the CM_Off held in m_CurrentCMMode, that handler takes it as the current mode
+			// (the device has it, so it is not written back) and enables and fills the buttons.
 			comboBoxContrastMgrModes.SelectedItem = m_MicroscopeManager.ContrastManagerMode.ToString();
 
 			// Key Functions
@@ -1010,6 +1012,7 @@ namespace MTBTest
 		private void OnMTBLightManagerModeChanged(MTBLightManagerModes mode)
 		{
 			MonitorEvent("LightManagerModeChanged", mode);
+			m_CurrentLMMode = mode;
 			comboBoxLightManModes.SelectedItem = mode.ToString();
 		}
 		private void OnMTBLightManagerTemporaryOnOffChanged(MTBOnOff onOff)
@@ -1038,8 +1041,8 @@ namespace MTBTest
 		}
 		/// <summary>
 		/// Mirrors a mode change reported by the device. The SelectedIndexChanged handler is
-		/// detached around the update so the reported mode is not written back to the device and
-		/// the buttons are not re-enabled from this path.
+		/// detached around the update and then called once, so the mode and the method buttons
+		/// follow the device; the handler does not write back a mode the device already has.
 		/// </summary>
 		private void OnMTBContrastManagerModeChanged(MTBContrastManagerModes mode)
 		{
@@ -1049,6 +1052,7 @@ namespace MTBTest
 			comboBoxContrastMgrModes.SelectedItem = mode.ToString();
             // Restore eventhandler
             comboBoxContrastMgrModes.SelectedIndexChanged += new EventHandler(comboBoxContrastMgrModes_SelectedIndexChanged);
+			comboBoxContrastMgrModes_SelectedIndexChanged(this, EventArgs.Empty);
 		}
 
 		private void comboBoxContrastMgrModes_SelectedIndexChanged(object sender, System.EventArgs e)
@@ -1059,8 +1063,9 @@ namespace MTBTest
 			// CM_Off sends nothing.
 			if(m_CurrentCMMode != mode )
 			{
-				m_MicroscopeManager.ContrastManagerMode = mode;
 				m_CurrentCMMode = mode;
+				if (m_MicroscopeManager.ContrastManagerMode != mode)
+					m_MicroscopeManager.ContrastManagerMode = mode;
 
                 bool contrastEnable = false;
 
@@ -1084,7 +1089,7 @@ namespace MTBTest
                     // Called directly to refresh button visibility and checked state from the
                     // device. MonitorEvent logs this as if the event had arrived.
                     OnMTBContrastManagerContrastMethodsChanged(m_MicroscopeManager.ContrastManagerContrastMethods);
-                    ShowCurrentContrastMethod(m_MicroscopeManager.ContrastManagerContrastMethod);
+                    OnMTBContrastManagerContrastMethodChanged(m_MicroscopeManager.ContrastManagerContrastMethod);
                 }
             }
 		}
@@ -1155,7 +1160,7 @@ namespace MTBTest
 		{
 			MonitorEvent("ContrastManagerContrastMethodChanged", contrasts);
 			// Cached current method. The click handlers derive the next method from this value,
-			// not from the buttons. It starts at the enum default until the first event arrives.
+			// not from the buttons. It is read from the device whenever the buttons are enabled.
 			m_ContrastMode = contrasts;
             ShowCurrentContrastMethod(contrasts);
 		}		
@@ -1180,7 +1185,9 @@ namespace MTBTest
             int keyIndex = (int)stateInfo;
 
 			Thread.Sleep(500); // milliseconds
-			((KeyFuncInfo)(m_KeyFunctionLabels[keyIndex])).Label.BackColor = SystemColors.Control;
+			// The label belongs to the UI thread, so the reset is handed to it.
+			if (IsHandleCreated)
+				BeginInvoke(new MethodInvoker(delegate { ((KeyFuncInfo)(m_KeyFunctionLabels[keyIndex])).Label.BackColor = SystemColors.Control; }));
 		}
 		/// <summary>
 		/// The device relabelled a key, so the panel mirrors it. Only the index is logged, not the
@@ -1240,7 +1247,7 @@ namespace MTBTest
 		{
 			MTBLightManagerModes mode = (MTBLightManagerModes)System.Enum.Parse(typeof(MTBLightManagerModes), (string)comboBoxLightManModes.SelectedItem);
 
-			// m_CurrentLMMode holds the last mode written or read. Re-picking the same mode sends
+			// m_CurrentLMMode holds the last mode written, read or reported. Re-picking the same mode sends
 			// nothing.
 			if(m_CurrentLMMode != mode )
 			{

@@ -548,6 +548,10 @@ namespace MTBTest
 			MonitorEvent("HWLimitReached", new object[] {
 				state, limit } );
 
+			// Only a motorized servo has the move buttons; SetMTBComponent left them off otherwise.
+			if (m_Servo.Motorization != MTBMotorization.MTBMotorizationMotorized)
+				return;
+
 			switch(limit)
 			{
 				case	MTBLimits.MTBL_LW:
@@ -718,7 +722,7 @@ namespace MTBTest
 			{
 				// Any other failure ends the run and shows why, rather than leaving a stress run
 				// that sends no commands.
-				MessageBox.Show (this, excep.Message, "Stress function failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(excep.Message, "Stress function failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
 				m_StressControl.AbortStress();
 			}
 		}

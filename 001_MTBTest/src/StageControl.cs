@@ -799,6 +799,8 @@ namespace MTBTest
 			{
 				m_RunMosaics = false;
 				EnableMosaics(true);
+				// Start stays off until the scan's current move ends and DoMosaics restores it.
+				buttonMosaics.Enabled = false;
 			}
 			else
 			{
@@ -806,7 +808,7 @@ namespace MTBTest
 				// The parameter panel is disabled before the work item is queued, so the values
 				// cannot change once DoMosaics starts.
 				EnableMosaics(false);
-				System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(DoMosaics));
+				System.Threading.ThreadPool.QueueUserWorkItem(new WaitCallback(DoMosaics), SynchronizationContext.Current);
 			}
 		}
 		/// <summary>
@@ -817,14 +819,16 @@ namespace MTBTest
 		{
 			panelMosaicsParameters.Enabled = enable;
 			buttonMosaics.Text = enable ? "Start" : "Stop";
+			buttonMosaics.Enabled = true;
 		}
 
 		/// <summary>
 		/// Moves the stage to the different places
 		/// </summary>
-		/// <param name="stateInfo"></param>
+		/// <param name="stateInfo">The UI thread's context: the log and the panel are changed through it</param>
 		private void DoMosaics( Object stateInfo )
 		{
+			SynchronizationContext ui = (SynchronizationContext)stateInfo;
 			try 
 			{
 				bool indepedentCommands = checkBoxMosaics.Checked;
@@ -853,7 +857,7 @@ namespace MTBTest
 							return;
 						}
 
-						MonitorEvent("--- MOSAICS", new object[]{ixPos + 1, iyPos + 1});
+						ui.Send(delegate { MonitorEvent("--- MOSAICS", new object[]{ixPos + 1, iyPos + 1}); }, null);
 						
 						if(indepedentCommands)
 						{
@@ -863,7 +867,7 @@ namespace MTBTest
 							m_Stage.XAxis.SetPosition(xCurrentPosition, xAxisControl.CurrentPosUnit, MTBCmdSetModes.MTBCmdSetMode_Sync);
 							if (!((IMTBBase)m_Stage).WaitReady(10000))
 							{
-								MonitorEvent("### Timeout setting position", new object[]{xCurrentPosition, yCurrentPosition});
+								ui.Send(delegate { MonitorEvent("### Timeout setting position", new object[]{xCurrentPosition, yCurrentPosition}); }, null);
 								return;
 							}
 
@@ -881,7 +885,7 @@ namespace MTBTest
 						// the position unit. The first tile outside it ends the whole scan.
 						if (MTBTool.IsOutRange(x, xCurrentPosition, 5) || MTBTool.IsOutRange(y, yCurrentPosition, 5))
 						{
-							MonitorEvent("### Position not reached", new object[]{xCurrentPosition, x, yCurrentPosition, y});
+							ui.Send(delegate { MonitorEvent("### Position not reached", new object[]{xCurrentPosition, x, yCurrentPosition, y}); }, null);
 							return;
 						}
 
@@ -907,10 +911,17 @@ namespace MTBTest
 			finally
 			{
 				// This runs on every exit: normal end, stop request, timeout, off-target tile or
-				// exception. The stage is stopped and the Start button restored.
-				m_Stage.Stop();
+				// exception. The stage is stopped and the Start button restored on the UI thread.
+				try
+				{
+					m_Stage.Stop();
+				}
+				catch (Exception ex)
+				{
+					ErrorMessageBox.Show(ex);
+				}
 				m_RunMosaics = false;
-				EnableMosaics(true);
+				ui.Send(delegate { EnableMosaics(true); }, null);
 			}
 		}
 

@@ -295,6 +295,12 @@ namespace MTBTest.Tests
 
 			Ui.Click(stage, "buttonMosaics");
 			WaitFor(() => mosaics.Text == "Start");
+			// Stop takes effect after the current move; Start waits for it.
+			Ui.Click(stage, "buttonMosaics");
+			Ui.Click(stage, "buttonMosaics");
+			Assert.False(mosaics.Enabled);
+			WaitFor(() => mosaics.Enabled);
+			Assert.Equal("Start", mosaics.Text);
 
 			List<string> tiles = EventList.Items.Cast().FindAll(line => line.StartsWith("Stage --- MOSAICS"));
 			Assert.Equal(new[] { "Stage --- MOSAICS: 1|1", "Stage --- MOSAICS: 2|1", "Stage --- MOSAICS: 3|1",
@@ -363,6 +369,11 @@ namespace MTBTest.Tests
 			Ui.Click(servo, "radioButtonServoStop");
 			Assert.True(Ui.Find<Button>(servo, "radioButtonServoForward").Enabled);
 			Assert.True(server.GetPosition("%") < 100);
+
+			// A slider left at its default range of 0 to 10 uses the same scale.
+			FloatTrackBar plain = new FloatTrackBar();
+			plain.Value = 2.5;
+			Assert.Equal(2500, Ui.Find<TrackBar>(plain, "trackBar").Value);
 		}
 
 		[Fact]

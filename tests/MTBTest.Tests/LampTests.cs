@@ -203,6 +203,16 @@ namespace MTBTest.Tests
 			Assert.True(Ui.Find<CheckBox>(control, "checkBoxTrigIn2").Checked);
 			m_Controller.SetInvertTriggerSignal(new byte[8], new byte[8]);
 			Assert.False(Ui.Find<CheckBox>(control, "checkBoxTrigOut5").Checked);
+
+			// Text that is no number is shown, and cloning stops at the 256 entries a byte numbers.
+			Assert.Equal(new[] { "Input string was not in a correct format." }, Ui.Modal(() => menu["addEntryToolStripMenuItem"].PerformClick(),
+				form => { if (form is TrigBufInputDialog) Entry("x", "5", "5", "5", "50")(form); else form.Close(); }).GetRange(1, 1));
+			buffer.SelectedIndex = 0;
+			for (int i = buffer.Items.Count; i <= 256; i++)
+				menu["cloneEntryToolStripMenuItem"].PerformClick();
+			Assert.Equal(256, buffer.Items.Count);
+			// An entry of a one-LED controller shows its one brightness.
+			Assert.Equal("[0] 250ms 40%", new TriggerBufferEntry(0, new double[] { 40 }, "%", new uint[] { 250 }).ToString());
 		}
 
 		/// <summary>

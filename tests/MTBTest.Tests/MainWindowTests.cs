@@ -140,6 +140,11 @@ namespace MTBTest.Tests
 			Assert.Contains("RLShutter BusyChanged: True", EventList.Items.Cast());
 			Assert.Contains("RLShutter PositionSettled: 1", EventList.Items.Cast());
 
+			// Another device's logging going off leaves the list to the stand's.
+			foreach (Control other in Find<Panel>("panelDevice").Controls)
+				if (other is DeviceControl && other != device)
+					Ui.Click(other, "buttonStopEventLog");
+			Assert.True(EventList.Visible);
 			Ui.Click(device, "buttonStopEventLog");
 			Assert.False(EventList.Visible);
 			Assert.False(Panel<ChangerControl>("RL shutter").EventMonitoringEnabled);
@@ -310,6 +315,15 @@ namespace MTBTest.Tests
 			Ui.Modal(() => menu[2].PerformClick(), form => ((Button)form.AcceptButton).PerformClick());
 			lines = File.ReadAllLines(file);
 			Assert.Equal(new[] { EventList.Items[0].ToString(), EventList.Items[2].ToString() }, new List<string>(lines).GetRange(2, 2));
+			File.Delete(file);
+
+			// A log that cannot be written, as without a server connection, is reported and closed.
+			FieldInfo connection = typeof(MTBTestForm).GetField("m_MTBConnection", BindingFlags.NonPublic | BindingFlags.Instance);
+			object connected = connection.GetValue(m_Form);
+			connection.SetValue(m_Form, null);
+			Assert.Equal(2, Ui.Modal(() => menu[2].PerformClick(), form => { if (form.AcceptButton != null) ((Button)form.AcceptButton).PerformClick(); else form.Close(); }).Count);
+			connection.SetValue(m_Form, connected);
+			Assert.Equal("", File.ReadAllText(file));
 			File.Delete(file);
 		}
 

@@ -50,6 +50,11 @@ namespace MTBTest.Tests
 			Assert.Equal(MTBLightManagerModes.LM_On, m_Manager.LightManagerMode);
 			m_Manager.LightManagerMode = MTBLightManagerModes.LM_Off;
 			Assert.Equal("LM_Off", light.SelectedItem);
+			// The mode shown before the stand's change is sent when picked again.
+			light.SelectedItem = "LM_On";
+			Ui.Raise(light, "OnSelectionChangeCommitted", EventArgs.Empty);
+			Assert.Equal(MTBLightManagerModes.LM_On, m_Manager.LightManagerMode);
+			m_Manager.LightManagerMode = MTBLightManagerModes.LM_Off;
 
 			// The stand's keys show the panel's labels while it is connected.
 			Assert.Equal("Red", m_Manager.KeyFunctions.GetKeyLabel(0));
@@ -65,6 +70,8 @@ namespace MTBTest.Tests
 		[Fact]
 		public void ContrastMethodsAloneAndCombined()
 		{
+			m_Manager.ContrastManagerMode = MTBContrastManagerModes.CM_On;
+			m_Manager.ContrastManagerContrastMethod = MTBContrastManagerContrastMethods.MTBMF_BF;
 			m_Manager.ContrastManagerMode = MTBContrastManagerModes.CM_Off;
 			Build();
 			BaseControl manager = Panel<MicroscopeManagerControl>("Microscope manager");
@@ -75,6 +82,10 @@ namespace MTBTest.Tests
 			modes.SelectedItem = "CM_On";
 			Assert.Equal(MTBContrastManagerModes.CM_On, m_Manager.ContrastManagerMode);
 			Assert.True(Find<CheckBox>(manager, "buttonContrastBF").Enabled && Find<CheckBox>(manager, "buttonContrastCombine").Visible);
+			// The stand's method when the buttons come on is the one its button turns off.
+			Assert.True(Checked(manager, "buttonContrastBF"));
+			Ui.Click(manager, "buttonContrastBF");
+			Assert.Equal((MTBContrastManagerContrastMethods)0, m_Manager.ContrastManagerContrastMethod);
 
 			Ui.Click(manager, "buttonContrastFL");
 			Assert.Equal(MTBContrastManagerContrastMethods.MTBMF_FL, m_Manager.ContrastManagerContrastMethod);
@@ -93,6 +104,11 @@ namespace MTBTest.Tests
 
 			m_Manager.ContrastManagerMode = MTBContrastManagerModes.CM_Calibration;
 			Assert.Equal("CM_Calibration", modes.SelectedItem);
+			Assert.False(Find<CheckBox>(manager, "buttonContrastBF").Enabled);
+			// The mode shown before the stand's change is sent when picked again.
+			modes.SelectedItem = "CM_On";
+			Assert.Equal(MTBContrastManagerModes.CM_On, m_Manager.ContrastManagerMode);
+			Assert.True(Find<CheckBox>(manager, "buttonContrastBF").Enabled);
 		}
 
 		[Fact]
@@ -124,6 +140,12 @@ namespace MTBTest.Tests
 			focus.ClearSelected();
 			focus.SelectedIndex = 2;
 			menu[2].PerformClick();
+			Assert.Equal(new[] { "100", "200" }, focus.Items.Cast());
+			// Text that is no number is shown and changes nothing.
+			Assert.Equal("Input string was not in a correct format.", Ui.Modal(() => menu[1].PerformClick(), Answer("300;x"))[1]);
+			focus.ClearSelected();
+			focus.SelectedIndex = 0;
+			Assert.Equal("Input string was not in a correct format.", Ui.Modal(() => menu[0].PerformClick(), Answer("x"))[1]);
 			Assert.Equal(new[] { "100", "200" }, focus.Items.Cast());
 			Ui.Click(panel, "buttonSetFocusTrigList");
 			Assert.Equal(new[] { 100.0, 200.0 }, apoTome.Focus.GetTriggerPositionList("\u00b5m"));
@@ -180,6 +202,9 @@ namespace MTBTest.Tests
 			Set(observation, "textBoxDesiredPos", "1", "buttonSetPosition");
 			Assert.Equal(3, zoom.IlluminationZoom.GetPosition("x"), 6);
 			zoom.SetZoomCoupling(MTBOnOff.MTBOnOffOn, MTBCmdSetModes.MTBCmdSetMode_Sync);
+			Assert.True(Find<CheckBox>(panel, "checkBoxCoupled").Checked);
+			// A coupling change the zoom refuses leaves the box as the zoom has it.
+			Server.LockedByAnother("MTBCoupledZoom", () => Ui.Modal(() => Ui.Click(panel, "checkBoxCoupled")));
 			Assert.True(Find<CheckBox>(panel, "checkBoxCoupled").Checked);
 		}
 
