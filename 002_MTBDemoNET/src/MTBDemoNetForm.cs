@@ -38,7 +38,7 @@ namespace MTBDemoNET
 
 		IMTBConnection m_MTBConnection;
 		IMTBRoot m_MTBRoot;
-		IMTBDevice device;
+		IMTBDevice m_MTBDevice;
 		IMTBComponent m_MTBComponent;
 		IMTBChanger m_MTBChanger;
 		MTBBaseEventSink baseEvents;
@@ -429,8 +429,6 @@ namespace MTBDemoNET
 				int deviceCount = m_MTBRoot.GetDeviceCount();
 				for(int i=0; i<deviceCount; i++)
 				{
-					// This local shadows the field device. The field is left for
-					// ddlDevices_SelectedIndexChanged to set.
 					IMTBDevice device = m_MTBRoot.GetDevice(i);
 					string name = device.Name;
 					ddlDevices.Items.Add(name);
@@ -485,7 +483,7 @@ namespace MTBDemoNET
 				btnConnect.Enabled = true;
 				btnDisconnect.Enabled = false;
 				m_MTBRoot = null;
-				device = null;
+				m_MTBDevice = null;
 				m_MTBComponent = null;
 				ddlDevices.Items.Clear();
 				ddlDevices.Text = "";
@@ -509,18 +507,18 @@ namespace MTBDemoNET
 			// Delete contents of component comboBox
 			ddlComponents.Items.Clear();
 			// Get the selected device
-			device = m_MTBRoot.GetDevice(ddlDevices.SelectedIndex);
+			m_MTBDevice = m_MTBRoot.GetDevice(ddlDevices.SelectedIndex);
 
-			string appVersion = device.GetApplicationVersion();  // get the 'version string' of the microscope software
-			string appDate = device.GetApplicationDate();        // get the 'date string' of the microscope software
+			string appVersion = m_MTBDevice.GetApplicationVersion();  // get the 'version string' of the microscope software
+			string appDate = m_MTBDevice.GetApplicationDate();        // get the 'date string' of the microscope software
 
 			// show date and version
 			VersionLabel.Text = "Version: " + appVersion + " (" + appDate + ")";
 
-			int componentCount = device.GetComponentCount();
+			int componentCount = m_MTBDevice.GetComponentCount();
 			for(int i=0; i<componentCount; i++)
 			{
-				IMTBComponent comp = device.GetComponent(i);
+				IMTBComponent comp = m_MTBDevice.GetComponent(i);
 				string name = comp.Name;
 				ddlComponents.Items.Add(name);
 			}
@@ -550,7 +548,7 @@ namespace MTBDemoNET
 			}
 
 			// Get the selected component
-			m_MTBComponent = device.GetComponent(ddlComponents.SelectedIndex);
+			m_MTBComponent = m_MTBDevice.GetComponent(ddlComponents.SelectedIndex);
 
 			// See if the component is a changer
 			if(m_MTBComponent is IMTBChanger)
@@ -641,16 +639,16 @@ namespace MTBDemoNET
 				if(checkBoxLocked.Checked)
 				{
 					if(checkBoxSync.Checked)
-						m_MTBChanger.SetPosition(m_ID, (short)(Int16.Parse(txtDesiredPos.Text)), (MTBCmdSetModes)MTBCmdSetModesFlags.eSynchron);
+						m_MTBChanger.SetPosition(m_ID, Int16.Parse(txtDesiredPos.Text), (MTBCmdSetModes)MTBCmdSetModesFlags.eSynchron);
 					else
-						m_MTBChanger.SetPosition(m_ID, (short)(Int16.Parse(txtDesiredPos.Text)), (MTBCmdSetModes)MTBCmdSetModesFlags.eDefault);
+						m_MTBChanger.SetPosition(m_ID, Int16.Parse(txtDesiredPos.Text), (MTBCmdSetModes)MTBCmdSetModesFlags.eDefault);
 				}
 				else
 				{
 					if(checkBoxSync.Checked)
-						m_MTBChanger.SetPosition((short)(Int16.Parse(txtDesiredPos.Text)), (MTBCmdSetModes)MTBCmdSetModesFlags.eSynchron);
+						m_MTBChanger.SetPosition(Int16.Parse(txtDesiredPos.Text), (MTBCmdSetModes)MTBCmdSetModesFlags.eSynchron);
 					else
-						m_MTBChanger.SetPosition((short)(Int16.Parse(txtDesiredPos.Text)), (MTBCmdSetModes)MTBCmdSetModesFlags.eDefault);
+						m_MTBChanger.SetPosition(Int16.Parse(txtDesiredPos.Text), (MTBCmdSetModes)MTBCmdSetModesFlags.eDefault);
 				}
 			}
 			catch(Exception ex )
