@@ -41,7 +41,7 @@ namespace MTBTest
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.RadioButton radioButtonHWTrigRising;
 		private System.Windows.Forms.RadioButton radioButtonHWTrigFalling;
-		private System.Windows.Forms.Label labelGrid_;
+		private System.Windows.Forms.Label labelCurrentGrid;
 		private System.Windows.Forms.Label labelGrid;
 		private System.Windows.Forms.Label labelGridUnit;
 		private System.Windows.Forms.Button buttonSetHWTrigConditions;
@@ -186,7 +186,7 @@ namespace MTBTest
 			this.radioButtonHWTriggerCh3 = new System.Windows.Forms.RadioButton();
 			this.radioButtonHWTriggerCh4 = new System.Windows.Forms.RadioButton();
 			this.labelHWTriggerCondition = new System.Windows.Forms.Label();
-			this.labelGrid_ = new System.Windows.Forms.Label();
+			this.labelCurrentGrid = new System.Windows.Forms.Label();
 			this.labelGrid = new System.Windows.Forms.Label();
 			this.labelGridUnit = new System.Windows.Forms.Label();
 			this.listBoxPhaseTrigger = new System.Windows.Forms.ListBox();
@@ -220,7 +220,7 @@ namespace MTBTest
 			this.m_MainGroupBox.Controls.Add(this.textBoxPhaseWobbleMaxPos);
 			this.m_MainGroupBox.Controls.Add(this.panelTrigger);
 			this.m_MainGroupBox.Controls.Add(this.textBoxPhaseWobbleSpeed);
-			this.m_MainGroupBox.Controls.Add(this.labelGrid_);
+			this.m_MainGroupBox.Controls.Add(this.labelCurrentGrid);
 			this.m_MainGroupBox.Controls.Add(this.labelPhaseWobbelSpeed);
 			this.m_MainGroupBox.Controls.Add(this.labelPhaseWobbel);
 			this.m_MainGroupBox.Controls.Add(this.labelPhaseWobbleMinPos);
@@ -240,7 +240,7 @@ namespace MTBTest
 			this.m_MainGroupBox.Controls.SetChildIndex(this.labelPhaseWobbleMinPos, 0);
 			this.m_MainGroupBox.Controls.SetChildIndex(this.labelPhaseWobbel, 0);
 			this.m_MainGroupBox.Controls.SetChildIndex(this.labelPhaseWobbelSpeed, 0);
-			this.m_MainGroupBox.Controls.SetChildIndex(this.labelGrid_, 0);
+			this.m_MainGroupBox.Controls.SetChildIndex(this.labelCurrentGrid, 0);
 			this.m_MainGroupBox.Controls.SetChildIndex(this.textBoxPhaseWobbleSpeed, 0);
 			this.m_MainGroupBox.Controls.SetChildIndex(this.panelTrigger, 0);
 			this.m_MainGroupBox.Controls.SetChildIndex(this.textBoxPhaseWobbleMaxPos, 0);
@@ -538,14 +538,14 @@ namespace MTBTest
 			this.labelHWTriggerCondition.Text = "Condition";
 			this.labelHWTriggerCondition.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// labelGrid_
+			// labelCurrentGrid
 			// 
-			this.labelGrid_.Location = new System.Drawing.Point(8, 16);
-			this.labelGrid_.Name = "labelGrid_";
-			this.labelGrid_.Size = new System.Drawing.Size(100, 21);
-			this.labelGrid_.TabIndex = 16;
-			this.labelGrid_.Text = "Current Grid";
-			this.labelGrid_.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.labelCurrentGrid.Location = new System.Drawing.Point(8, 16);
+			this.labelCurrentGrid.Name = "labelCurrentGrid";
+			this.labelCurrentGrid.Size = new System.Drawing.Size(100, 21);
+			this.labelCurrentGrid.TabIndex = 16;
+			this.labelCurrentGrid.Text = "Current Grid";
+			this.labelCurrentGrid.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// labelGrid
 			// 
@@ -738,18 +738,17 @@ namespace MTBTest
 			if (this.m_ApoTome.HasGridRecognition)
 				this.labelGrid.Text = this.m_ApoTome.Grid.ToString();
 
-			// This call has no try/catch around it, so an error reading the wobble settings ends
-			// SetMTBComponent before the trigger state is read and events are subscribed.
+			// An error reading the wobble settings is shown by the handler, and the setup goes on.
 			this.buttonGetPhaseWobble_Click(null, new EventArgs());
 
 			if (this.m_ApoTome.HasTrigger)
 			{
-				int				appPort;
-				MTBApoTomeHWTriggerCondition	appCond;
+				int				port;
+				MTBApoTomeHWTriggerCondition	condition;
 
-				this.m_ApoTome.GetHWTriggerProperties(out appPort, out appCond);
+				this.m_ApoTome.GetHWTriggerProperties(out port, out condition);
 				// A port outside 1 to 4 leaves all channel buttons unchecked.
-				switch (appPort) 
+				switch (port) 
 				{
 					case 1:
 						this.radioButtonHWTriggerCh1.Checked = true;
@@ -765,7 +764,7 @@ namespace MTBTest
 						break;
 				}
 
-				switch (appCond) 
+				switch (condition) 
 				{
 					case MTBApoTomeHWTriggerCondition.Rising:
 						this.radioButtonHWTrigRising.Checked = true;
