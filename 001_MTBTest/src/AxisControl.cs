@@ -1877,15 +1877,14 @@ namespace MTBTest
             }
 
             statusBar.Panels[(int)StatusBarEnum.Settled].Text = "Settled";
-            // Index 0 is the Settled panel. StatusBarEnum must list the panels in the same order
-            // they are added to statusBar in InitializeComponent, because every panel lookup casts
-            // the enum to an index.
-            statusBar.Panels[0].Icon = (Icon)m_IconResources.GetObject("eventIcon");
+            // StatusBarEnum must list the panels in the same order they are added to statusBar in
+            // InitializeComponent, because every panel lookup casts the enum to an index.
+            statusBar.Panels[(int)StatusBarEnum.Settled].Icon = (Icon)m_IconResources.GetObject("eventIcon");
         }
 
         private void OnSettledTimer(object source, System.Timers.ElapsedEventArgs e)
         {
-            statusBar.Panels[0].Icon = (Icon)m_IconResources.GetObject("readyIcon");
+            statusBar.Panels[(int)StatusBarEnum.Settled].Icon = (Icon)m_IconResources.GetObject("readyIcon");
             // Clearing the field makes the next Settled event start a new sequence with a fresh
             // timer.
             m_SettledTimer = null;                  // communicate stop

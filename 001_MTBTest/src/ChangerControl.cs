@@ -366,13 +366,13 @@ namespace MTBTest
 
 			// Filterblock auf Ölstellung? dann ggf. Ölstellung zeigen
 			if (m_Changer is IMTBObjectiveChanger && ((IMTBObjectiveChanger)m_Changer).HasOilStop)
-				statusBar.Panels[1].Text = ((IMTBObjectiveChanger)m_Changer).OilStopActive ? "Oil stop!" : "Not on oil stop.";
+				statusBar.Panels[(int)StatusBarEnum.OilStop].Text = ((IMTBObjectiveChanger)m_Changer).OilStopActive ? "Oil stop!" : "Not on oil stop.";
 			else
 			{
 				// Changers without an oil stop drop the second panel, and the bar shrinks to the
 				// Settled panel's width.
-				statusBar.Panels.RemoveAt(1);
-				statusBar.Width = statusBar.Panels[0].Width;
+				statusBar.Panels.RemoveAt((int)StatusBarEnum.OilStop);
+				statusBar.Width = statusBar.Panels[(int)StatusBarEnum.Settled].Width;
 			}
 
 			// Shutter? dann Expose anzeigen
@@ -497,7 +497,7 @@ namespace MTBTest
 		private void OnMTBChangerTargetPositionChanged(short position)
 		{
 			MonitorEvent("TargetPositionChanged", position);
-			statusBar.Panels[0].Text = "Moving to " + position;
+			statusBar.Panels[(int)StatusBarEnum.Settled].Text = "Moving to " + position;
 		}
 
 		// Auf aktuelle Position einstellen
@@ -520,8 +520,8 @@ namespace MTBTest
 				m_SettledTimer.Interval = 500;
 			}
 
-			statusBar.Panels[0].Text = "Settled";
-			statusBar.Panels[0].Icon = (Icon)m_IconResources.GetObject("eventIcon");
+			statusBar.Panels[(int)StatusBarEnum.Settled].Text = "Settled";
+			statusBar.Panels[(int)StatusBarEnum.Settled].Icon = (Icon)m_IconResources.GetObject("eventIcon");
 			m_CurrentPosition = position;
 			// m_CurrentPosition is updated first so that changing the selection here does not send
 			// the changer a new move.
@@ -531,7 +531,7 @@ namespace MTBTest
 		// Timer nach 0.5s
 		private void OnSettledTimer(object source, ElapsedEventArgs e)
 		{
-			statusBar.Panels[0].Icon = (Icon)m_IconResources.GetObject("readyIcon");
+			statusBar.Panels[(int)StatusBarEnum.Settled].Icon = (Icon)m_IconResources.GetObject("readyIcon");
 			// Dropping the timer makes the next settled event create a new one.
 			m_SettledTimer = null;
 		}
@@ -564,7 +564,7 @@ namespace MTBTest
 		private void OnMTBOilStopChanged(bool state)
 		{
 			MonitorEvent("OilStopChanged", state);
-			statusBar.Panels[1].Text = state ? "Oil stop!" : "Not on oil stop.";
+			statusBar.Panels[(int)StatusBarEnum.OilStop].Text = state ? "Oil stop!" : "Not on oil stop.";
 		}
 
 		// Zeigt die aktuelle Wheelposition ohne Zeitverzug an

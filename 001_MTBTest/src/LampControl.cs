@@ -471,7 +471,7 @@ namespace MTBTest
         void OnMTBTargetPositionChanged(System.Collections.Hashtable positions)
         {
             MonitorEvent("TargetPositionChanged", positions[m_CurrentUnit]);
-            statusBar.Panels[0].Text = "Moving to " +
+            statusBar.Panels[(int)StatusBarEnum.Settled].Text = "Moving to " +
                 positions[m_CurrentUnit].ToString();
         }
 
@@ -497,8 +497,8 @@ namespace MTBTest
                 m_SettledTimer.Interval = 500;
             }
 
-            statusBar.Panels[0].Text = "Settled";
-            statusBar.Panels[0].Icon = (System.Drawing.Icon)m_IconResources.GetObject("eventIcon");
+            statusBar.Panels[(int)StatusBarEnum.Settled].Text = "Settled";
+            statusBar.Panels[(int)StatusBarEnum.Settled].Icon = (System.Drawing.Icon)m_IconResources.GetObject("eventIcon");
         }
 
         void OnMTBHWLimitReached(bool state, MTBLimits limit)
@@ -539,7 +539,7 @@ namespace MTBTest
         void OnSettledTimer(Object source, ElapsedEventArgs e)
         {
             // Restores the ready icon and clears the field so the next settle starts a new timer.
-            statusBar.Panels[0].Icon = (System.Drawing.Icon)m_IconResources.GetObject("readyIcon");
+            statusBar.Panels[(int)StatusBarEnum.Settled].Icon = (System.Drawing.Icon)m_IconResources.GetObject("readyIcon");
             m_SettledTimer = null;
         }
 
