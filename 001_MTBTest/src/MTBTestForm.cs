@@ -1167,10 +1167,8 @@ namespace MTBTest
 
 				buttonConnect.Enabled			= false;
 				buttonBuildUIRel.Enabled		= true;
-				// Indices 1 and 2 of contextMenuMain are Utilities and Show Lightpaths; they
-				// depend on the order given in InitializeComponent.
-				contextMenuMain.MenuItems[1].Enabled = true;
-				contextMenuMain.MenuItems[2].Enabled = true;
+				menuItemUtilities.Enabled = true;
+				menuItemPrintLightpaths.Enabled = true;
 			}
 			catch (Exception exc)
 			{
@@ -1251,8 +1249,8 @@ namespace MTBTest
 				radioButtonAsynchronous.Enabled	= true;
 				buttonConnect.Enabled			= true;
 				buttonBuildUIRel.Enabled		= false;
-				contextMenuMain.MenuItems[1].Enabled = false;
-				contextMenuMain.MenuItems[2].Enabled = false;
+				menuItemUtilities.Enabled = false;
+				menuItemPrintLightpaths.Enabled = false;
 				panelDevice.Controls.Clear();
 				listViewComponents.Clear();
 				m_MTBRoot = null;
