@@ -1763,15 +1763,15 @@ namespace MTBTest
             {
                 m_MaxEntriesTrigList = m_Trigger.MaxTriggerPositionListLength;
 
-                MTBAxisTriggerMode avalaibleModes = m_Trigger.AvailableTriggerModes;
+                MTBAxisTriggerMode availableModes = m_Trigger.AvailableTriggerModes;
 
                 // Only modes missing from AvailableTriggerModes are disabled. Off is never
                 // disabled.
-                if ((avalaibleModes & MTBAxisTriggerMode.MTBATM_IN) != MTBAxisTriggerMode.MTBATM_IN)
+                if ((availableModes & MTBAxisTriggerMode.MTBATM_IN) != MTBAxisTriggerMode.MTBATM_IN)
                     radioButtonTriggerIn.Enabled = false;
-                if ((avalaibleModes & MTBAxisTriggerMode.MTBATM_OUT) != MTBAxisTriggerMode.MTBATM_OUT)
+                if ((availableModes & MTBAxisTriggerMode.MTBATM_OUT) != MTBAxisTriggerMode.MTBATM_OUT)
                     radioButtonTriggerOutPos.Enabled = false;
-                if ((avalaibleModes & MTBAxisTriggerMode.MTBATM_OUTW) != MTBAxisTriggerMode.MTBATM_OUTW)
+                if ((availableModes & MTBAxisTriggerMode.MTBATM_OUTW) != MTBAxisTriggerMode.MTBATM_OUTW)
                     radioButtonTriggerOutStep.Enabled = false;
 
                 // These calls fill the trigger panel from the device. The handlers do not use

@@ -35,19 +35,17 @@ namespace MTBTest
 			// Throws InvalidCastException if the component is not a beam combiner.
 			m_BeamCombiner = (IMTBBeamCombiner)beamCombiner;
 
-			StringBuilder Text = new StringBuilder(m_BeamCombiner.Name);
+			StringBuilder caption = new StringBuilder(m_BeamCombiner.Name);
 			if (m_BeamCombiner.ID.Contains("MTBFLLEDCombiner"))
 			{
-				Text.Append(" (");
+				caption.Append(" (");
 				// Every occurrence of the prefix is removed, so an ID of "MTBFLLEDCombiner1" gives
 				// the caption "<name> (1)".
-				Text.Append(m_BeamCombiner.ID.Replace("MTBFLLEDCombiner", ""));
-				Text.Append(")");
+				caption.Append(m_BeamCombiner.ID.Replace("MTBFLLEDCombiner", ""));
+				caption.Append(")");
 			}
 
-			// The local StringBuilder named Text hides the control's Text property, so "this." is
-			// needed here.
-			this.Text = Text.ToString();
+			this.Text = caption.ToString();
 			this.textBoxWavelength.Text = m_BeamCombiner.Wavelength.ToString();
 		}
 

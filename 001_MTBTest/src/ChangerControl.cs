@@ -439,9 +439,9 @@ namespace MTBTest
 		public void ReadChangerElements()
 		{
 			int count = m_Changer.GetElementCount();
-			for (int nnn=0; nnn<count; nnn++)
+			for (int i=0; i<count; i++)
 			{
-				comboBoxElements.Items.Add(ElementText(m_Changer.GetElement(nnn)));
+				comboBoxElements.Items.Add(ElementText(m_Changer.GetElement(i)));
 			}
 
 			// With no elements the combo text is emptied.

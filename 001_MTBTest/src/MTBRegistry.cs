@@ -26,30 +26,30 @@ namespace MTBTest
 		#region Methods
 		public void SetValue(string name, object data)
 		{				
-			// Open the CurrentUSer\Software registry key.
+			// Open the CurrentUser\Software registry key.
 			RegistryKey software = Registry.CurrentUser.OpenSubKey ("Software", true);
-			RegistryKey currUser;
+			RegistryKey sectionKey;
 			// CreateSubKey opens the key or creates it, so the first write on a new machine
 			// succeeds.
-			if ((currUser = software.CreateSubKey(m_RegPath)) != null)
+			if ((sectionKey = software.CreateSubKey(m_RegPath)) != null)
 			{
-				currUser.SetValue(name, data);
-				currUser.Close();
+				sectionKey.SetValue(name, data);
+				sectionKey.Close();
 			}
 			software.Close();
 		}
 		
 		public object GetValue(string name, object defaultData)
 		{				
-			// Open the CurrentUSer\Software registry key.
+			// Open the CurrentUser\Software registry key.
 			object data = defaultData;
 			RegistryKey software = Registry.CurrentUser.OpenSubKey("Software");
-			RegistryKey currUser;
+			RegistryKey sectionKey;
 			// When the key or the value is missing, defaultData is returned unchanged.
-			if ((currUser = software.OpenSubKey(m_RegPath)) != null)
+			if ((sectionKey = software.OpenSubKey(m_RegPath)) != null)
 			{
-				data = currUser.GetValue(name, defaultData);
-				currUser.Close();
+				data = sectionKey.GetValue(name, defaultData);
+				sectionKey.Close();
 			}
 			software.Close();
 			return data;

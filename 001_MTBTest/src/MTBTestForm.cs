@@ -1434,14 +1434,14 @@ namespace MTBTest
 
 		public void EnableEventMonitoring(Control theControl, bool enable)
 		{
-			bool b = false;
+			bool evMonEnabled = false;
 			bool handleDevice = false;
 			bool enableDevice = false;
-			// The result b is true if the matched device is being enabled, or if any IEventMonitor
-			// met in the walk still has monitoring on. The event list box is shown or hidden to
-			// match.
-			EnableEventMonitoring(theControl, this.panelDevice.Controls, enable, ref b, ref handleDevice, ref enableDevice);
-			ShowEventsListBox(b);
+			// The result evMonEnabled is true if the matched device is being enabled, or if any
+			// IEventMonitor met in the walk still has monitoring on. The event list box is shown or
+			// hidden to match.
+			EnableEventMonitoring(theControl, this.panelDevice.Controls, enable, ref evMonEnabled, ref handleDevice, ref enableDevice);
+			ShowEventsListBox(evMonEnabled);
 		}
 
 		/// <summary>

@@ -40,7 +40,7 @@ namespace MTBTest
 		private MTBMicroscopeManagerEventSink                   m_MicroscopeManagerEvents;
         private MTBLightManagerModes                            m_CurrentLMMode;
         private MTBContrastManagerModes                         m_CurrentCMMode;
-        private MTBContrastManagerContrastMethods               m_ContrastMode;
+        private MTBContrastManagerContrastMethods               m_ContrastMethod;
         private MTBKeyFunctionsEventSink                        m_KeyFunctionEvents;
         private ArrayList                                       m_KeyFunctionLabels;
 
@@ -460,7 +460,7 @@ namespace MTBTest
             this.comboBoxLightManModes.Name = "comboBoxLightManModes";
             this.comboBoxLightManModes.Size = new System.Drawing.Size(168, 21);
             this.comboBoxLightManModes.TabIndex = 19;
-            this.comboBoxLightManModes.SelectionChangeCommitted += new System.EventHandler(this.comboBoxLightManModes_SelectedIndexChanged);
+            this.comboBoxLightManModes.SelectionChangeCommitted += new System.EventHandler(this.comboBoxLightManModes_SelectionChangeCommitted);
             // 
             // labelParfoc
             // 
@@ -1161,7 +1161,7 @@ namespace MTBTest
 			MonitorEvent("ContrastManagerContrastMethodChanged", contrasts);
 			// Cached current method. The click handlers derive the next method from this value,
 			// not from the buttons. It is read from the device whenever the buttons are enabled.
-			m_ContrastMode = contrasts;
+			m_ContrastMethod = contrasts;
             ShowCurrentContrastMethod(contrasts);
 		}		
 		/// <summary>
@@ -1240,10 +1240,9 @@ namespace MTBTest
 		}
 
 		/// <summary>
-		/// Wired to SelectionChangeCommitted, not SelectedIndexChanged, despite its name, so it
-		/// runs only for a user's choice.
+		/// SelectionChangeCommitted is raised only for a user's choice.
 		/// </summary>
-		private void comboBoxLightManModes_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void comboBoxLightManModes_SelectionChangeCommitted(object sender, System.EventArgs e)
 		{
 			MTBLightManagerModes mode = (MTBLightManagerModes)System.Enum.Parse(typeof(MTBLightManagerModes), (string)comboBoxLightManModes.SelectedItem);
 
@@ -1285,17 +1284,17 @@ namespace MTBTest
 		/// </summary>
 		private void buttonContrastFL_Click(object sender, System.EventArgs e)
 		{
-			if ((m_ContrastMode & MTBContrastManagerContrastMethods.MTBMF_FL) != 0)
+			if ((m_ContrastMethod & MTBContrastManagerContrastMethods.MTBMF_FL) != 0)
 			{
 				// Uses the whole fluorescence mask, not just MTBMF_FL, so no fluorescence bit
 				// survives switching FL off.
-				m_MicroscopeManager.ContrastManagerContrastMethod = m_ContrastMode & ~FluorescenceMethodsMask;
+				m_MicroscopeManager.ContrastManagerContrastMethod = m_ContrastMethod & ~FluorescenceMethodsMask;
 				return;
 			}
 			if (buttonContrastCombine.Checked)
 			{
 				m_MicroscopeManager.ContrastManagerContrastMethod 
-					= ((m_ContrastMode & ~FluorescenceMethodsMask) | MTBContrastManagerContrastMethods.MTBMF_FL);
+					= ((m_ContrastMethod & ~FluorescenceMethodsMask) | MTBContrastManagerContrastMethods.MTBMF_FL);
 			}
 			else
 			{
@@ -1311,15 +1310,15 @@ namespace MTBTest
 		/// </summary>
 		private void buttonContrastBF_Click(object sender, System.EventArgs e)
 		{
-			if ((m_ContrastMode & MTBContrastManagerContrastMethods.MTBMF_BF) != 0)
+			if ((m_ContrastMethod & MTBContrastManagerContrastMethods.MTBMF_BF) != 0)
 			{
-				m_MicroscopeManager.ContrastManagerContrastMethod = m_ContrastMode & ~MTBContrastManagerContrastMethods.MTBMF_BF;
+				m_MicroscopeManager.ContrastManagerContrastMethod = m_ContrastMethod & ~MTBContrastManagerContrastMethods.MTBMF_BF;
 				return;
 			}
 			if (buttonContrastCombine.Checked)
 			{
 				m_MicroscopeManager.ContrastManagerContrastMethod 
-					= ((m_ContrastMode & ~MTBContrastManagerContrastMethods.MTBMF_CombineMethods) | MTBContrastManagerContrastMethods.MTBMF_BF);
+					= ((m_ContrastMethod & ~MTBContrastManagerContrastMethods.MTBMF_CombineMethods) | MTBContrastManagerContrastMethods.MTBMF_BF);
 			}
 			else
 			{
@@ -1330,15 +1329,15 @@ namespace MTBTest
 
 		private void buttonContrastPH_Click(object sender, System.EventArgs e)
 		{
-			if ((m_ContrastMode & MTBContrastManagerContrastMethods.MTBMF_PH) != 0)
+			if ((m_ContrastMethod & MTBContrastManagerContrastMethods.MTBMF_PH) != 0)
 			{
-				m_MicroscopeManager.ContrastManagerContrastMethod = m_ContrastMode & ~MTBContrastManagerContrastMethods.MTBMF_PH;
+				m_MicroscopeManager.ContrastManagerContrastMethod = m_ContrastMethod & ~MTBContrastManagerContrastMethods.MTBMF_PH;
 				return;
 			}
 			if (buttonContrastCombine.Checked)
 			{
 				m_MicroscopeManager.ContrastManagerContrastMethod 
-					= ((m_ContrastMode & ~MTBContrastManagerContrastMethods.MTBMF_CombineMethods) | MTBContrastManagerContrastMethods.MTBMF_PH);
+					= ((m_ContrastMethod & ~MTBContrastManagerContrastMethods.MTBMF_CombineMethods) | MTBContrastManagerContrastMethods.MTBMF_PH);
 			}
 			else
 			{
@@ -1349,15 +1348,15 @@ namespace MTBTest
 
 		private void buttonContrastDIC_Click(object sender, System.EventArgs e)
 		{
-			if ((m_ContrastMode & MTBContrastManagerContrastMethods.MTBMF_DIC) != 0)
+			if ((m_ContrastMethod & MTBContrastManagerContrastMethods.MTBMF_DIC) != 0)
 			{
-				m_MicroscopeManager.ContrastManagerContrastMethod = m_ContrastMode & ~MTBContrastManagerContrastMethods.MTBMF_DIC;
+				m_MicroscopeManager.ContrastManagerContrastMethod = m_ContrastMethod & ~MTBContrastManagerContrastMethods.MTBMF_DIC;
 				return;
 			}
 			if (buttonContrastCombine.Checked)
 			{
 				m_MicroscopeManager.ContrastManagerContrastMethod 
-					= ((m_ContrastMode & ~MTBContrastManagerContrastMethods.MTBMF_CombineMethods) | MTBContrastManagerContrastMethods.MTBMF_DIC);
+					= ((m_ContrastMethod & ~MTBContrastManagerContrastMethods.MTBMF_CombineMethods) | MTBContrastManagerContrastMethods.MTBMF_DIC);
 			}
 			else
 			{
@@ -1368,15 +1367,15 @@ namespace MTBTest
 
 		private void buttonContrastDF_Click(object sender, System.EventArgs e)
 		{
-			if ((m_ContrastMode & MTBContrastManagerContrastMethods.MTBMF_DF) != 0)
+			if ((m_ContrastMethod & MTBContrastManagerContrastMethods.MTBMF_DF) != 0)
 			{
-				m_MicroscopeManager.ContrastManagerContrastMethod = m_ContrastMode & ~MTBContrastManagerContrastMethods.MTBMF_DF;
+				m_MicroscopeManager.ContrastManagerContrastMethod = m_ContrastMethod & ~MTBContrastManagerContrastMethods.MTBMF_DF;
 				return;
 			}
 			if (buttonContrastCombine.Checked)
 			{
 				m_MicroscopeManager.ContrastManagerContrastMethod 
-					= ((m_ContrastMode & ~MTBContrastManagerContrastMethods.MTBMF_CombineMethods) | MTBContrastManagerContrastMethods.MTBMF_DF);
+					= ((m_ContrastMethod & ~MTBContrastManagerContrastMethods.MTBMF_CombineMethods) | MTBContrastManagerContrastMethods.MTBMF_DF);
 			}
 			else
 			{

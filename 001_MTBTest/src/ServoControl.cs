@@ -247,7 +247,7 @@ namespace MTBTest
             this.comboBoxUnits.Name = "comboBoxUnits";
             this.comboBoxUnits.Size = new System.Drawing.Size(64, 21);
             this.comboBoxUnits.TabIndex = 2;
-            this.comboBoxUnits.SelectedIndexChanged += new System.EventHandler(this.comboBoxScales_SelectedIndexChanged);
+            this.comboBoxUnits.SelectedIndexChanged += new System.EventHandler(this.comboBoxUnits_SelectedIndexChanged);
             // 
             // statusBar
             // 
@@ -580,7 +580,7 @@ namespace MTBTest
 			floatTrackBar.Value = m_Servo.GetPosition(m_CurrentUnit);
 		}
 
-		private void comboBoxScales_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void comboBoxUnits_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			m_CurrentUnit = comboBoxUnits.SelectedItem.ToString();
 

@@ -831,7 +831,7 @@ namespace MTBTest
 			SynchronizationContext ui = (SynchronizationContext)stateInfo;
 			try 
 			{
-				bool indepedentCommands = checkBoxMosaics.Checked;
+				bool independentCommands = checkBoxMosaics.Checked;
 
 				// adjust to integer accurancy
 				int xCurrentPosition = (int)m_Stage.XAxis.GetPosition(
@@ -859,7 +859,7 @@ namespace MTBTest
 
 						ui.Send(delegate { MonitorEvent("--- MOSAICS", new object[]{ixPos + 1, iyPos + 1}); }, null);
 						
-						if(indepedentCommands)
+						if(independentCommands)
 						{
 							// With independent commands only X is moved per tile, with Sync, and
 							// waited for up to 10000 ms. Y moves once per row, after the inner
@@ -898,7 +898,7 @@ namespace MTBTest
 
 					yCurrentPosition += (int)numericUpDownYIncrements.Value;
 
-					if(indepedentCommands)
+					if(independentCommands)
 					{
 						m_Stage.YAxis.SetPosition(yCurrentPosition,yAxisControl.CurrentPosUnit, MTBCmdSetModes.MTBCmdSetMode_None);
 					}
