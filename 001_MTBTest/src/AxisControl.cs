@@ -2060,10 +2060,7 @@ namespace MTBTest
                 if (m_CmdSetModeControl.LockedChecked)
                     m_Axis.SetPosition(m_Parent.ID, Double.Parse(textBoxDesiredPos.Text), m_CurrentPosUnit, cmdMode);
                 else
-                {
-                    double pos = Double.Parse(textBoxDesiredPos.Text);
-                    m_Axis.SetPosition(pos, m_CurrentPosUnit, cmdMode);
-                }
+                    m_Axis.SetPosition(Double.Parse(textBoxDesiredPos.Text), m_CurrentPosUnit, cmdMode);
             }
             catch (Exception exc)
             {
@@ -2510,8 +2507,8 @@ namespace MTBTest
                 Random rand = new Random((int)DateTime.Now.Ticks);
                 
                 string unit = m_Axis.GetPositionUnit(0);
-                double min = (double) m_Axis.GetSWLimit(false, unit);
-                double max = (double) m_Axis.GetSWLimit(true, unit);
+                double min = m_Axis.GetSWLimit(false, unit);
+                double max = m_Axis.GetSWLimit(true, unit);
                 
 
                 for (;;)    // endless loop

@@ -141,7 +141,7 @@ namespace MTBTest
 			MonitorEvent( "TriggerChannelChanged", new object[] { triggerChannelNumber } );
 
 			// update GUI
-			SelectTrigChanRadioButton( (int)triggerChannelNumber );
+			SelectTrigChanRadioButton( triggerChannelNumber );
 		}
 
 		/// <summary>
@@ -166,7 +166,7 @@ namespace MTBTest
 
 		private void buttonGetTriggerChannel_Click(object sender, System.EventArgs e)
 		{
-			SelectTrigChanRadioButton( (int)m_FLLED.GetTriggerChannel() );
+			SelectTrigChanRadioButton( m_FLLED.GetTriggerChannel() );
 		}
 
 		private void radioButtonTrigChan_Click(object sender, System.EventArgs e)

@@ -55,7 +55,7 @@ public class TriggerBufferEntry
   #region private methods
   private string Dump(uint[] alist)
   {
-    // An empty array gives an empty string. Example: {10, 20.5} gives "10, 20.5".
+    // An empty array gives an empty string. Example: {10, 20} gives "10, 20".
     if (alist.Length < 1)
       return "";
     else
@@ -90,7 +90,7 @@ public class TriggerBufferEntry
 
   #endregion
 
-  #region public methids
+  #region public methods
   public string Dump()
   {
     // Example: Number 3, durations {100, 250} and brightness {10, 20} give "[3] 350ms 10, 20"
@@ -933,7 +933,7 @@ namespace MTBTest
 				// An entry number at or past the end of the list is appended, not placed at that
 				// index.
 				if (listBoxTriggerBuffer.Items.Count > entryNumber)
-					listBoxTriggerBuffer.Items[(int)entryNumber] = tbe;
+					listBoxTriggerBuffer.Items[entryNumber] = tbe;
 				else
 					listBoxTriggerBuffer.Items.Add(tbe);
 			}
@@ -1066,8 +1066,8 @@ namespace MTBTest
       {
         try
         {
-          double[] brightness = (double[])dlg.Brightness;
-          uint[] duration = (uint[])dlg.Duration;
+          double[] brightness = dlg.Brightness;
+          uint[] duration = dlg.Duration;
           // Number equals the index the entry gets once added.
           TriggerBufferEntry tbe = new TriggerBufferEntry(listBoxTriggerBuffer.Items.Count, brightness, m_Unit, duration);
 					listBoxTriggerBuffer.Items.Add(tbe);
@@ -1094,7 +1094,7 @@ namespace MTBTest
 				((TriggerBufferEntry)obj[i]).Number = i;
 				// Reassigning the item makes the list box redraw its text. Changing Number alone
 				// would leave the old number on screen.
-				listBoxTriggerBuffer.Items[i] = (TriggerBufferEntry)obj[i];
+				listBoxTriggerBuffer.Items[i] = obj[i];
 			}
 			listBoxTriggerBuffer.EndUpdate();
 		}

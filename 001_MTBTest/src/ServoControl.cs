@@ -711,7 +711,7 @@ namespace MTBTest
 						posidx ++;
 					else
 						posidx = 0;
-					System.Threading.Thread.Sleep ((int)10);
+					System.Threading.Thread.Sleep (10);
 				}
 			}
 			catch (System.Threading.ThreadAbortException aborted)
