@@ -627,9 +627,8 @@ namespace MTBTest
 					System.Threading.Thread.Sleep(10);
 				}
 			}
-			catch(System.Threading.ThreadAbortException te)
+			catch(System.Threading.ThreadAbortException)
 			{
-				String dummy = te.Message;
 			}
 			catch(Exception ex)
 			{

@@ -668,9 +668,8 @@ namespace MTBTest
 					}
 				}
 			}
-			catch(ThreadAbortException ex)
+			catch(ThreadAbortException)
 			{
-				ex.Message.ToLower();
 			}
 			catch (Exception ex)
 			{

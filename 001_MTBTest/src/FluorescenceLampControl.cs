@@ -968,9 +968,8 @@ public class FluorescenceLampControl : BaseControl
                 System.Threading.Thread.Sleep(10);
             }
         }
-        catch (System.Threading.ThreadAbortException p)
+        catch (System.Threading.ThreadAbortException)
         {
-            string message = p.Message;
         }
         catch (System.Exception e)
         {

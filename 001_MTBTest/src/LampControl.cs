@@ -693,12 +693,10 @@ namespace MTBTest
                     Thread.Sleep(10);
                 }
             }
-            catch (ThreadAbortException ex)
+            catch (ThreadAbortException)
             {
                 // Abort is the normal way to stop the stress loop, so no message is shown. The
                 // runtime raises the abort again at the end of this block.
-                string s = ex.Message;
-
             }
             catch (Exception ex)
             {

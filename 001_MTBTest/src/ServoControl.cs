@@ -714,9 +714,8 @@ namespace MTBTest
 					System.Threading.Thread.Sleep (10);
 				}
 			}
-			catch (System.Threading.ThreadAbortException aborted)
+			catch (System.Threading.ThreadAbortException)
 			{
-				string message = aborted.Message;
 			}
 			catch (Exception excep)
 			{
