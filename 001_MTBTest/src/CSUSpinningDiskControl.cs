@@ -535,8 +535,8 @@ namespace MTBTest
 			m_CurrentUnit = comboBoxUnits.SelectedItem.ToString();
 			double min = m_CSUSpinningDisk.GetMinPosition(m_CurrentUnit);
 			double max = m_CSUSpinningDisk.GetMaxPosition(m_CurrentUnit);
-			double maxDeviation = m_CSUSpinningDisk.MaxDeviation(m_CurrentUnit);
-			double typicalDeviation = m_CSUSpinningDisk.TypicalDeviation(m_CurrentUnit);
+			m_CSUSpinningDisk.MaxDeviation(m_CurrentUnit);
+			m_CSUSpinningDisk.TypicalDeviation(m_CurrentUnit);
 			floatTrackBar.SetRange(min, max);
 			// Ten ticks across the range, for example min 0 and max 100 give a tick every 10.
 			floatTrackBar.TickFrequency = (max - min) / 10;

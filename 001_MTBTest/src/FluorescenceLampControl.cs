@@ -815,8 +815,8 @@ public class FluorescenceLampControl : BaseControl
 		m_CurrentUnit = comboBoxUnits.SelectedItem.ToString();
 		double	minPosition = m_Lamp.GetMinPosition(m_CurrentUnit);
 		double maxPosition = m_Lamp.GetMaxPosition(m_CurrentUnit);
-		double maxDeviation = m_Lamp.MaxDeviation(m_CurrentUnit);
-		double typDeviation = m_Lamp.TypicalDeviation(m_CurrentUnit);
+		m_Lamp.MaxDeviation(m_CurrentUnit);
+		m_Lamp.TypicalDeviation(m_CurrentUnit);
 		floatTrackBar.SetRange(minPosition, maxPosition);
 		// Ten tick intervals across the range. For 0 to 10 that puts a tick every 1.0.
 		floatTrackBar.TickFrequency = (maxPosition - minPosition) / 10;

@@ -634,8 +634,8 @@ namespace MTBTest
             m_CurrentUnit = comboBoxUnits.SelectedItem.ToString();
             double min = m_Lamp.GetMinPosition(m_CurrentUnit);
             double max = m_Lamp.GetMaxPosition(m_CurrentUnit);
-            double maxDev = m_Lamp.MaxDeviation(m_CurrentUnit);
-            double typDev = m_Lamp.TypicalDeviation(m_CurrentUnit);
+            m_Lamp.MaxDeviation(m_CurrentUnit);
+            m_Lamp.TypicalDeviation(m_CurrentUnit);
 
             floatTrackBar.SetRange(min, max);
             // This gives ten tick intervals; a range of 0 to 100 gives ticks every 10.
